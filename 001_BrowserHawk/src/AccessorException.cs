@@ -1,0 +1,11 @@
+using selraTec.BrowserHawk;
+
+internal class AccessorException : BrowserHawkException
+{
+	public AccessorException()
+	{}
+	
+	public AccessorException( string message)
+		: base (message)
+	{}
+}

@@ -1,0 +1,185 @@
+using System;
+using System.Reflection;
+using System.Collections;
+using selraTec.BrowserHawk;
+
+internal class ReflectionHelper
+{
+	internal static Hashtable FirstAccessorCache,SecondAccessorCache,FirstTypeCache,SecondTypeCache;
+    internal static Type FirstLookupType;
+    internal static Type SecondLookupType;
+
+	internal static Hashtable MapAccessorMethods(System.Type type)
+	{
+		Hashtable map = new Hashtable();
+		MethodInfo[] methods = type.GetMethods(System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.DeclaredOnly);
+		int index = 0;
+		while(index < methods.Length)
+		{
+			MethodInfo method = methods[index];
+			string methodName = method.Name;
+			string key = null;
+			if (methodName.StartsWith("hs"))
+			{
+				key = methodName.Substring(3).ToLower();
+				map.Add(key,method);
+				}
+			index++;
+			}
+		return map;
+		}
+
+	internal static Hashtable MapSingleParameterTypes(System.Type type)
+	{
+		Hashtable map = new Hashtable();
+		MethodInfo[] methods = type.GetMethods(System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.DeclaredOnly);
+		int index = 0;
+		while(index < methods.Length)
+		{
+			MethodInfo method = methods[index];
+			string methodName = method.Name;
+			string key = null;
+			Type parameterType = null;
+			ParameterInfo[] parameters = method.GetParameters();
+			if (methodName.StartsWith("hs") && parameters.Length == 1)
+			{
+				parameterType = parameters[0].ParameterType;
+				if (parameterType != null)
+				{
+					key = methodName.Substring(3).ToLower();
+					map.Add(key,parameterType);
+					}
+				}
+			index++;
+			}
+		return map;
+		}
+
+    public static MethodInfo FindAccessorMethod(System.Type type, string name)
+    {
+        try
+        {
+            if (type == FirstLookupType)
+            {
+                if (FirstAccessorCache == null)
+                    FirstAccessorCache = MapAccessorMethods(FirstLookupType);
+                return (MethodInfo)FirstAccessorCache[name.ToLower()];
+            }
+            else if (type == SecondLookupType)
+            {
+                if (SecondAccessorCache == null)
+                    SecondAccessorCache = MapAccessorMethods(SecondLookupType);
+                return (MethodInfo)SecondAccessorCache[name.ToLower()];
+            }
+        }
+        catch (System.Exception exception)
+        {
+            throw new AccessorException("Unable to locate method set for " + type.FullName +
+                    "\t" + exception.Message);
+        }
+        return null;
+    }
+
+    public static System.Type FindParameterType(System.Type type, string name)
+    {
+        try
+        {
+            if (type == FirstLookupType)
+            {
+                if (FirstTypeCache == null)
+                    FirstTypeCache = MapSingleParameterTypes(FirstLookupType);
+                return (Type)FirstTypeCache[name.ToLower()];
+            }
+            else if (type == SecondLookupType)
+            {
+                if (SecondTypeCache == null)
+                    SecondTypeCache = MapSingleParameterTypes(SecondLookupType);
+                return (Type)SecondTypeCache[name.ToLower()];
+            }
+        }
+        catch (System.Exception exception)
+        {
+            throw new AccessorException("Unable to locate method set for " + type.FullName +
+                    "\t" + exception.Message);
+        }
+        return null;
+    }
+	
+	public static object[] ParseToArgumentArray(string text, System.Type targetType)
+	{
+		object value;
+        if (targetType == typeof(string))
+        {
+            value = text;
+            return new object[] { value };
+        }
+        else if (targetType == typeof(double))
+            value = double.Parse(text, BrowserObj.NumberFormat);
+        else if (targetType == typeof(float))
+            value = float.Parse(text, BrowserObj.NumberFormat);
+        else if (targetType == typeof(bool))
+            value = text.ToUpper().Equals("TRUE");
+        else if (targetType == typeof(int))
+            value = int.Parse(text);
+        else if (targetType == typeof(char))
+            value = (char)(int.Parse(text));
+        else if (targetType == typeof(long))
+            value = Int64.Parse(text);
+        else if (targetType == typeof(sbyte))
+            value = sbyte.Parse(text);
+		else
+            throw new AccessorException ("Unable to parse \"" + text + "\" into a " + targetType.FullName + ".");
+        return new object[] {value};
+        }
+
+	public static void SetMemberFromText(object target, string name, string text)
+    {
+        Type ty = FindParameterType(target.GetType(),name);
+        if (ty == null)
+            return;
+        SetMemberConverted(target,name,text,ty);
+        }
+
+	public static void SetMemberConverted(object target, string name, string text, Type targetType)
+	{
+		InvokeAccessor(target,name,ParseToArgumentArray(text,targetType));
+		}
+		
+	public static void InvokeAccessor(object target, string name, object[] arguments)
+	{
+		MethodInfo method = FindAccessorMethod(target.GetType(),name);
+		if (method == null)
+			return;
+		try
+		{
+			method.Invoke(target,arguments);
+			}
+		catch (System.UnauthorizedAccessException accessException)
+		{
+			throw new AccessorException ("Unable to call method " + target.GetType().FullName + "." + name + ". " + accessException.Message);
+			}
+		catch (System.Reflection.TargetInvocationException invocationException)
+		{
+			throw new AccessorException ("Unable to call method " + target.GetType().FullName + "." + name + ". " + invocationException.Message);
+			}
+		catch (System.Reflection.TargetParameterCountException countException)
+		{
+			string detail = "";
+			if (arguments == null)
+				detail = "Parameters is null";
+			else if (arguments.Length == 0)
+				detail = "Zero parameters";
+			else if (arguments.Length > 1)
+				detail = "Parameter count " + arguments.Length;
+			else
+				detail = arguments[0].ToString();
+			throw new AccessorException ("Unable to call method " + target.GetType().FullName + "." + name + ". " + detail + " " + countException.Message);
+		}
+		}
+		
+	static ReflectionHelper()
+	{
+        FirstLookupType = System.Type.GetType("selraTec.BrowserHawk.BrowserObj");
+        SecondLookupType = System.Type.GetType("selraTec.BrowserHawk.BrowserSet");
+	}
+}

@@ -1,0 +1,20 @@
+using System.Collections;
+namespace selraTec.BrowserHawk
+{
+    public class PLTFiles
+    {
+        private static Hashtable PLT;
+        static PLTFiles()
+        {
+            int num9 = 18;
+            PLT = new Hashtable();
+            PLT[Module.a("", num9)] = Module.a("", num9);
+            PLT[Module.a("", num9)] = Module.a("", num9);
+            PLT[Module.a("", num9)] = Module.a("", num9);
+        }
+        public static string get(string name)
+        {
+            return (string) PLT[name];
+        }
+    }
+}
