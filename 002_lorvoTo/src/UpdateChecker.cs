@@ -297,11 +297,11 @@ internal class UpdateChecker
 
         try
         {
-            using (FileCollection files = FileCollection.Load(nameSource))
+            using (RecordReader files = RecordReader.Open(nameSource))
             {
                 int count = 0;
 
-                foreach (UpdateFile objstate in files)
+                foreach (Record objstate in files)
                 {
                     count++;
                     try
