@@ -16,7 +16,6 @@ internal partial class BrowserCapabilityReader
 	public BrowserCapabilityReader()
 	{
 	}
-	internal const String NotTested = "Not tested";
 
 	internal static String GetJavaScriptStatus(selraTec.BrowserHawk.ExtendedBrowserObj extended)
 	{

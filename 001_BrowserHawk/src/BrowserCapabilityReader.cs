@@ -1,7 +1,7 @@
 /// <summary>
 /// Fixed status texts shown in place of a capability value when it could not be read.
 /// </summary>
-internal class BrowserCapabilityReader
+internal partial class BrowserCapabilityReader
 {
   internal const string NotDetectableWithJavaScriptDisabled = "Not detectable with JavaScript disabled";
 

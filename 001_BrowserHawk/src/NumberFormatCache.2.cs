@@ -9,7 +9,7 @@ using selraTec.BrowserHawk;
 /// LogOptions and receipt ID and encodes it in 'x-www-form-urlencoded'
 /// format.
 /// </summary>
-internal class NumberFormatCache
+internal partial class NumberFormatCache
 {
     private static System.Globalization.NumberFormatInfo numberFormat =
         new System.Globalization.CultureInfo("en-GB").NumberFormat;
@@ -110,6 +110,45 @@ internal class NumberFormatCache
             userId = PathHelper.b(request, options.UserIDCookieName);
         if (userId != null)
             o.Append(before + UrlEncodeValue(userId));
+
+        return o.ToString();
+    }
+
+    /// <summary>
+    /// Creates the name/value pair string of the requested properties
+    /// (names separated by commas, bars or spaces), each pair led by '&amp;'.
+    /// </summary>
+    /// <param name="browser">The browser the values come from.</param>
+    /// <param name="extended">The extended browser the values that
+    /// browser lacks come from, or null.</param>
+    /// <param name="properties">The names of the properties.</param>
+    /// <param name="options">The logging options.</param>
+    /// <returns>A string containing the name/value pairs.</returns>
+    public static string BuildPropertyList(BrowserObj browser, ExtendedBrowserObj extended,
+        string properties, LogOptions options)
+    {
+        StringBuilder o = new StringBuilder();
+        string before = "&";
+
+        foreach (string item in properties.Split(',', '|', ' '))
+        {
+            string name = item.Trim();
+            if (name.Length == 0)
+                continue;
+            object value = (extended == null || BrowserObj.HasProperty(name)) ? browser[name] : extended[name];
+            string text;
+            if (value is bool)
+                text = FormatBool((bool)value);
+            else if (value is double)
+                text = FormatDouble((double)value);
+            else if (value is int)
+                text = FormatInt((int)value);
+            else if (value is long)
+                text = FormatLong((long)value);
+            else
+                text = value == null ? null : value.ToString();
+            o.Append(before + UrlEncodeValue(name) + "=" + UrlEncodeValue(text));
+        }
 
         return o.ToString();
     }

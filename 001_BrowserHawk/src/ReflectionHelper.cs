@@ -19,7 +19,7 @@ internal class ReflectionHelper
 			MethodInfo method = methods[index];
 			string methodName = method.Name;
 			string key = null;
-			if (methodName.StartsWith("hs"))
+			if (methodName.StartsWith("Set"))
 			{
 				key = methodName.Substring(3).ToLower();
 				map.Add(key,method);
@@ -41,7 +41,7 @@ internal class ReflectionHelper
 			string key = null;
 			Type parameterType = null;
 			ParameterInfo[] parameters = method.GetParameters();
-			if (methodName.StartsWith("hs") && parameters.Length == 1)
+			if (methodName.StartsWith("Set") && parameters.Length == 1)
 			{
 				parameterType = parameters[0].ParameterType;
 				if (parameterType != null)
@@ -180,6 +180,6 @@ internal class ReflectionHelper
 	static ReflectionHelper()
 	{
         FirstLookupType = System.Type.GetType("selraTec.BrowserHawk.BrowserObj");
-        SecondLookupType = System.Type.GetType("selraTec.BrowserHawk.BrowserSet");
+        SecondLookupType = System.Type.GetType("selraTec.BrowserHawk.ExtendedBrowserObj");
 	}
 }

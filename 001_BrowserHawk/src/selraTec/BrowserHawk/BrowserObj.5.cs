@@ -15,7 +15,7 @@ namespace selraTec.BrowserHawk
 		{
 			get
 			{
-				this.EnsureFullLicense();
+				EnsureFullLicense();
 				this.RequireProperty(RuleEngineResult.f("", 9));
 				return this.ElapsedSeconds;
 			}

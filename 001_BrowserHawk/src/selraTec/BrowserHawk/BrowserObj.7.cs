@@ -4,9 +4,6 @@ using System.Reflection;
 using System.Web;
 
 using System.Text;
-using selraTec.BrowserHawk.Communication;
-using selraTec.BrowserHawk.Profiles;
-using selraTec.BrowserHawk.RuntimeProperties;
 
 namespace selraTec.BrowserHawk
 {

@@ -11,8 +11,6 @@ namespace selraTec.BrowserHawk
     public partial class BrowserObj : ICloneable, IEnumerable
     {
         #region Version
-        public double Version { get; }
-
         private const string ProductVersion = "17.0.1.111";
         private static double LicenseFactor;
         private static System.DateTime LicenseStamp;

@@ -1,0 +1,56 @@
+// Path and request-value helpers (missing from the first commit; written from their callers).
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Web;
+
+internal class PathHelper
+{
+	/// <summary>A relative path taken from the application's base folder.</summary>
+	internal static string d(string path)
+	{
+		if (Path.IsPathRooted(path))
+			return path;
+		return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
+	}
+
+	internal static string jk(string folder, string fileName)
+	{
+		return Path.Combine(folder, fileName);
+	}
+
+	/// <summary>The folder with a closing separator, ready to take a file name.</summary>
+	internal static string c(string folder)
+	{
+		if (folder.Length > 0 && !folder.EndsWith(Path.DirectorySeparatorChar.ToString()))
+			return folder + Path.DirectorySeparatorChar;
+		return folder;
+	}
+
+	internal static string NormalizeFolder(string folder) { return c(folder); }
+
+	/// <summary>The value of the request's cookie, or null.</summary>
+	internal static string b(HttpRequest request, string name)
+	{
+		HttpCookie cookie = request.Cookies[name];
+		if (cookie == null)
+			return null;
+		return cookie.Value;
+	}
+
+	/// <summary>The MD5 hash (hex) of the request's cookie, or null.</summary>
+	internal static string jk(HttpRequest request, string name)
+	{
+		string value = b(request, name);
+		if (value == null)
+			return null;
+		StringBuilder hex = new StringBuilder();
+		using (MD5 md5 = MD5.Create())
+		{
+			foreach (byte x in md5.ComputeHash(Encoding.UTF8.GetBytes(value)))
+				hex.Append(x.ToString("x2"));
+		}
+		return hex.ToString();
+	}
+}

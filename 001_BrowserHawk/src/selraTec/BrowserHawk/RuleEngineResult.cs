@@ -1,0 +1,52 @@
+// The result of a rule-engine run, and the helpers behind which the code hides its strings
+// (missing from the first commit; written from its callers). The helpers hand back the text they are given.
+namespace selraTec.BrowserHawk
+{
+	public class RuleEngineResult
+	{
+		internal static string _m27393 = "", _m45824 = "", _m51810 = "", _m54667 = "", _m58103 = "", _m72937 = "", _m73258 = "";
+
+		internal static string f(string text, int key)
+		{
+			return text;
+		}
+
+		internal static string GetText(string text, int key) { return f(text, key); }
+		internal static string Decode(string text, int key) { return f(text, key); }
+		internal static string Decrypt(string text, int key) { return f(text, key); }
+		internal static string GetString(string text, int key) { return f(text, key); }
+
+		private string redirect;
+		private string htmlTable;
+		private string[] passIds = new string[0];
+		private string[] failIds = new string[0];
+		private string[] warnIds = new string[0];
+		private string[] infoIds = new string[0];
+		private string[] suppressIds = new string[0];
+
+		public RuleEngineResult()
+		{
+		}
+
+		public string Redirect { get { return redirect; } }
+		public string HtmlTable { get { return htmlTable; } }
+		public string[] PassIds { get { return passIds; } }
+		public string[] FailIds { get { return failIds; } }
+		public string[] WarnIds { get { return warnIds; } }
+		public string[] InfoIds { get { return infoIds; } }
+		public string[] SuppressIds { get { return suppressIds; } }
+		public int PassCount { get { return passIds.Length; } }
+		public int FailCount { get { return failIds.Length; } }
+		public int WarnCount { get { return warnIds.Length; } }
+		public int InfoCount { get { return infoIds.Length; } }
+		public int SuppressCount { get { return suppressIds.Length; } }
+
+		internal void b(string value) { redirect = value; }
+		internal void a(string value) { htmlTable = value; }
+		internal void a(string[] value) { passIds = value; }
+		internal void b(string[] value) { failIds = value; }
+		internal void c(string[] value) { warnIds = value; }
+		internal void d(string[] value) { infoIds = value; }
+		internal void e(string[] value) { suppressIds = value; }
+	}
+}
