@@ -98,7 +98,6 @@ namespace selraTec.BrowserHawk
 			PrimaryPatterns.Add("hardwaremodel", true);
 			PrimaryPatterns.Add("video", true);
 			PrimaryPatterns.Add("football", true);
-			PrimaryPatterns.Add("8", true);
 			PrimaryPatterns.Add("currency", true);
 			PrimaryPatterns.Add("calvirel_bb", true);
 			PrimaryPatterns.Add("calvirel_bb2", true);
