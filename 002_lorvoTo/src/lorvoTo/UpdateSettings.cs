@@ -21,6 +21,7 @@ namespace lorvoTo
         internal string UserName;
         internal string UpdateUrl;
         internal NotificationDetails Details = new NotificationDetails();
+        private readonly KeyValueConfigurationCollection values = Open().AppSettings.Settings;
 
         internal UpdateSettings()
         {
@@ -66,12 +67,13 @@ namespace lorvoTo
             Save("NoticeLevel", Details.NoticeLevel.ToString());
         }
 
-        private static string Get(string key)
+        private string Get(string key)
         {
-            return ConfigurationManager.AppSettings[key];
+            KeyValueConfigurationElement element = values[key];
+            return element == null ? null : element.Value;
         }
 
-        private static DateTime GetDate(string key)
+        private DateTime GetDate(string key)
         {
             string value = Get(key);
             return value == null ? DateTime.MinValue : DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
@@ -79,13 +81,17 @@ namespace lorvoTo
 
         private static void Save(string key, string value)
         {
-            ExeConfigurationFileMap map = new ExeConfigurationFileMap();
-            map.ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            Configuration config = Open();
             config.AppSettings.Settings.Remove(key);
             config.AppSettings.Settings.Add(key, value);
             config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        private static Configuration Open()
+        {
+            ExeConfigurationFileMap map = new ExeConfigurationFileMap();
+            map.ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
         }
     }
 
