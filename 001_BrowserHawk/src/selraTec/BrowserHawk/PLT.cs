@@ -67,14 +67,14 @@ namespace selraTec.BrowserHawk
             strSessionID = pltOptions.SessionID;
             if (strSessionID == null && pltOptions.SessionIDCookieName != null)
             {
-                strSessionID = bhMD5.GetBHAICookie(req, pltOptions.SessionIDCookieName);
+                strSessionID = PathHelper.b(req, pltOptions.SessionIDCookieName);
             }
 
             // resolve userID either from supplied pltOptions or from HTTP request passed cookie
             strUserID = pltOptions.UserID;
             if (strUserID == null && pltOptions.UserIDCookieName != null)
             {
-                strUserID = bhMD5.GetBHAICookie(req, pltOptions.UserIDCookieName);
+                strUserID = PathHelper.b(req, pltOptions.UserIDCookieName);
             }
 
             if (pltOptions.CookieDomainOverride == null)
@@ -95,7 +95,7 @@ namespace selraTec.BrowserHawk
             pageUrl = pltOptions.BrwsURL;
             if (pageUrl == null)
             {
-                pageUrl = BrowserObj.s;
+                pageUrl = BrowserObj.HomeUrl;
             }
 
             // if the complete url is supplied use it, otherwise match the scheme of the current request
@@ -121,13 +121,13 @@ namespace selraTec.BrowserHawk
                 throw new BrowserHawkException("BRWS URL is NULL");
             }
 
-            strDomainHash = bhMD5.GetMD5(req, "bhai_cookiedomain");
+            strDomainHash = PathHelper.jk(req, "bhai_cookiedomain");
             if (null == strDomainHash)
             {
                 strDomainHash = "";
             }
 
-            strServerHash = bhMD5.GetMD5(req, "bhai_serverid");
+            strServerHash = PathHelper.jk(req, "bhai_serverid");
             if (null == strServerHash)
             {
                 strServerHash = "";
@@ -170,23 +170,23 @@ namespace selraTec.BrowserHawk
                 sb.Append(varTerminator + "pltbhai15" + varSeparator).Append(encode(pltOptions.ExtraString5));
 
             StringBuilder siteFields = new StringBuilder ();
-            siteFields.Append(PLTGen.bh1 );
-            siteFields.Append(PLTGen.bh2 );
-            siteFields.Append(PLTGen.bh3 );
-            siteFields.Append(PLTGen.bh4 );
-            siteFields.Append(PLTGen.bh5 );
-            siteFields.Append(PLTGen.bh6 );
-            siteFields.Append(PLTGen.bh7 );
-            siteFields.Append(PLTGen.bh8 );
-            siteFields.Append(PLTGen.bh9 );
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
+            siteFields.Append(RuleEngineResult.f("", 4));
 
             // insert the hidden fields 
-            String part1 = bhTemplate.Decode(headOpen).Replace(PLTGen.bhp1, stripJsChars(baseUrl));
-            String part2 = bhTemplate.Decode(headClose).Replace(PLTGen.bhp6, stripJsChars(strDomainHash)).Replace(PLTGen.bhp7, stripJsChars(strServerHash)).Replace(PLTGen.bhp1, escapeForJs(strUserID)).Replace(PLTGen.bhp2, escapeForJs(strSessionID)).Replace(PLTGen.bhp3, escapeForJs(sb.ToString())).Replace(PLTGen.bhp4, escapeForJs(brwsURL)).Replace(PLTGen.bhp5, stripJsChars("" + pltOptions.DebugLevel));
+            String part1 = StringLookup.Lookup(headOpen).Replace(RuleEngineResult.f("", 4), stripJsChars(baseUrl));
+            String part2 = StringLookup.Lookup(headClose).Replace(RuleEngineResult.f("", 4), stripJsChars(strDomainHash)).Replace(RuleEngineResult.f("", 4), stripJsChars(strServerHash)).Replace(RuleEngineResult.f("", 4), escapeForJs(strUserID)).Replace(RuleEngineResult.f("", 4), escapeForJs(strSessionID)).Replace(RuleEngineResult.f("", 4), escapeForJs(sb.ToString())).Replace(RuleEngineResult.f("", 4), escapeForJs(brwsURL)).Replace(RuleEngineResult.f("", 4), stripJsChars("" + pltOptions.DebugLevel));
 
             siteFields.Append(part1);
             siteFields.Append(part2);
-            siteFields.Append(PLTGen.bh6);
+            siteFields.Append(RuleEngineResult.f("", 4));
 
             return siteFields.ToString();
 
@@ -203,7 +203,7 @@ namespace selraTec.BrowserHawk
             BrowserObj browser = BrowserObj.GetBrowser();
             if (!useGeckoFix(browser)) return "";
 
-            return bhTemplate.Decode(bodyScript);
+            return StringLookup.Lookup(bodyScript);
         }
 
         /// <summary>
@@ -223,12 +223,12 @@ namespace selraTec.BrowserHawk
                 baseUrl = "";
             }
 
-            String part1 = bhTemplate.Decode(headOpen).Replace(PLTGen.bhp1, stripJsChars(baseUrl));
+            String part1 = StringLookup.Lookup(headOpen).Replace(RuleEngineResult.f("", 14), stripJsChars(baseUrl));
 
             StringBuilder support = new StringBuilder();
-            support.Append(PLTGen.bhh);
+            support.Append(RuleEngineResult.f("", 14));
             support.Append(part1);
-            support.Append(PLTGen.bhi);
+            support.Append(RuleEngineResult.f("", 14));
             return support.ToString();
         }
 
@@ -236,10 +236,10 @@ namespace selraTec.BrowserHawk
         {
             string gecko = "Gecko";
 
-            if (Browser.IE.Equals(entered.Browser) && entered.Majorver >= 6)
+            if (RuleEngineResult.f("", 17).Equals(entered.Browser) && entered.Majorver >= 6)
                 return true;
 
-            if (OS.An.Equals(entered.Browser))
+            if (RuleEngineResult.f("", 17).Equals(entered.Browser))
                 return true;
 
             if (gecko.Equals(entered.Browser) && entered.Version >= 1)
@@ -248,10 +248,10 @@ namespace selraTec.BrowserHawk
             if (entered.Gecko && BrowserObj.CompareVersions(entered.GeckoBuildDate, gecko) >= 0)
                 return true;
 
-            if (Browser.Ch.Equals(entered.Browser) && entered.Version >= 4)
+            if (RuleEngineResult.f("", 17).Equals(entered.Browser) && entered.Version >= 4)
                 return true;
 
-            if (OS.Ma.Equals(entered.Browser) && entered.Version >= 5)
+            if (RuleEngineResult.f("", 17).Equals(entered.Browser) && entered.Version >= 5)
                 return true;
 
             return false;
@@ -314,11 +314,11 @@ namespace selraTec.BrowserHawk
 
         static PLT()
         {
-            headOpen = PLTGen.bhg;
-            headClose = PLTGen.bhd;
-            bodyScript = PLTGen.bhf;
+            headOpen = RuleEngineResult.f("", 15);
+            headClose = RuleEngineResult.f("", 15);
+            bodyScript = RuleEngineResult.f("", 15);
 
-            jsVarCharsToRemove = new System.Text.RegularExpressions.Regex(PLTGen.bhe);
+            jsVarCharsToRemove = new System.Text.RegularExpressions.Regex(RuleEngineResult.f("", 15));
         }
     }
 }

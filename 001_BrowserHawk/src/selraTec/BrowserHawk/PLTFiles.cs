@@ -8,9 +8,9 @@ namespace selraTec.BrowserHawk
         {
             int num9 = 18;
             PLT = new Hashtable();
-            PLT[Module.a("", num9)] = Module.a("", num9);
-            PLT[Module.a("", num9)] = Module.a("", num9);
-            PLT[Module.a("", num9)] = Module.a("", num9);
+            PLT[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
+            PLT[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
+            PLT[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
         }
         public static string get(string name)
         {
