@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("lorvoTo")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+a54b8732c638c04d039e6a32522760562b859b49")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+56fa398c13742c46e248a026641a9a0116dd381f")]
 [assembly: System.Reflection.AssemblyProductAttribute("lorvoTo")]
 [assembly: System.Reflection.AssemblyTitleAttribute("lorvoTo")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
