@@ -15,6 +15,8 @@ internal class ConditionSet {
         this.Flags = flags;
     }
 
+    internal string ia { get { return this.Key; } }
+
     internal void AddCondition (string condition, bool isPattern) {
         ArrayList values = new ArrayList(this.Values);
         values.Add(condition);

@@ -21,6 +21,9 @@ internal class ConfigElement
     }
 #pragma warning restore 169
 
+    internal ConditionSet[] ig { get { return this.Conditions; } }
+    internal static string[] sj(string pattern) { return SplitValues(pattern); }
+
     public ExtendedTestResult Evaluate(BrowserObj browser, ExtendedBrowserObj extendedBrowser)
     {
         {
@@ -105,7 +108,9 @@ internal class ValueResolver
         this.urlEncode = urlEncode;
     }
 
-	internal readonly static Regex TokenRegex = new Regex(@"\[([A-Za-z0-9_#]+|(?:.*?(?<!\[([A-Za-z0-9_#]+|(?:.*?(?<!\{).)*\))\]))\]");
+    internal string a(string pattern) { return this.ReplaceTokens(pattern); }
+
+	internal readonly static Regex TokenRegex = new Regex(@"\[([A-Za-z0-9_#]+|(?:.*?(?<!\[([A-Za-z0-9_#]+|(?:.*?(?<!\{).)*\))\])))\]");
     
     internal string ExpandMatch(Match match)
     {
@@ -164,6 +169,9 @@ internal class ConfigNode
 		this.Description = description;
 		this.Rules = rules;
 	}
+
+	internal ConfigElement[] im { get { return this.Rules; } }
+	internal RuleResult a(BrowserObj browser, ExtendedBrowserObj extendedBrowser) { return this.Evaluate(browser, extendedBrowser); }
 
 	public RuleResult Evaluate(BrowserObj browser, ExtendedBrowserObj extendedBrowser)
 	{

@@ -1,0 +1,28 @@
+// The property names a rules file mentions, each once and in the order first named (missing from the
+// first commit; written from its caller, RuleSet.PropertiesToTest/PropertiesToLog).
+using System.Collections;
+
+internal class BlockList
+{
+	private ArrayList names = new ArrayList();
+
+	internal void a(string name)
+	{
+		if (!names.Contains(name))
+			names.Add(name);
+	}
+
+	internal void Remove(string name)
+	{
+		names.Remove(name);
+	}
+
+	internal IEnumerator GetEnumerator()
+	{
+		return names.GetEnumerator();
+	}
+}
+
+internal class PropertyCollection : BlockList
+{
+}

@@ -1,0 +1,14 @@
+// The settings part of a rules file (missing from the first commit; written from ServerConfigLoader,
+// which fills it, and RuleSet, which reads it). hv holds the extended options the rules file sets.
+// The defaults are the ones ParseSettings and PropertiesToTest compare against (hidden like theirs).
+using selraTec.BrowserHawk;
+
+internal class BrowserSettings
+{
+	internal string a, b, c;
+	internal string d, e, f, g;
+	internal string h = RuleEngineResult.f("", 7);
+	internal string i;
+	internal string j = RuleEngineResult.f("", 7);
+	internal ExtendedOptions hv = new ExtendedOptions();
+}

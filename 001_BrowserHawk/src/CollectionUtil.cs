@@ -1,0 +1,49 @@
+// Collection helpers of the rule engine (missing from the first commit; written from their callers):
+// a collection copied into an array of the template's element type, and the test that one list holds
+// all items of another. ByteTransform.CollectionUtil and ic_copyToArray are the same helper.
+using System;
+using System.Collections;
+
+internal class CollectionUtil
+{
+	internal static object a(ICollection items, Array template)
+	{
+		Array result = Array.CreateInstance(template.GetType().GetElementType(), items.Count);
+		items.CopyTo(result, 0);
+		return result;
+	}
+
+	internal static object a(ICollection flags)
+	{
+		return a(flags, new bool[0]);
+	}
+
+	internal static bool a(ArrayList items, ArrayList wanted)
+	{
+		foreach (object item in wanted)
+		{
+			if (!items.Contains(item))
+				return false;
+		}
+		return true;
+	}
+
+	internal static object ic_copyToArray(IList items, string[] template)
+	{
+		return a(items, template);
+	}
+}
+
+// The transform a rules string passes before it is parsed. Like the string helpers (PLAN decision 1)
+// it hands back what it is given.
+internal class ByteTransform
+{
+	internal static byte[] a(byte[] data)
+	{
+		return data;
+	}
+
+	internal class CollectionUtil : global::CollectionUtil
+	{
+	}
+}
