@@ -94,7 +94,7 @@ public class RuleEngineTests : IDisposable
 	}
 
 	[Fact]
-	public void Rules_ConditionsMatchOnlyWhenAllDo()
+	public void Rules_ConditionsMatchOnlyWhenAllDoAndTheTargetWhenNothingFailed()
 	{
 		RuleEngine engine = Engine(
 			Rule("R1", "too narrow", null, Pattern("screenRatio", @"^1\.5$")),
@@ -105,6 +105,9 @@ public class RuleEngineTests : IDisposable
 		Assert.Equal("premature", rules.Rows[1]["rule_result"]);
 		// a premature rule writes a table row, which meets the hidden marker
 		Assert.Throws<ArgumentException>(() => engine.GetResult(browser, extended));
+		// with nothing failed, the settings' target is the redirect
+		RuleEngine none = new RuleEngine(new RuleSet(new BrowserSettings { i = Next }, new ConfigNode[0]));
+		Assert.Equal(Next, none.GetResult(browser, extended).Redirect);
 
 		BrowserHawkException bad = Assert.Throws<BrowserHawkException>(() => Engine(Rule("R4", "x", null, Pattern("screenRatio", "("))).GetDataSet(browser, extended));
 		Assert.Contains("(", bad.Message);
