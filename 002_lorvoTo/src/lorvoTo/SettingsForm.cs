@@ -25,7 +25,17 @@ namespace lorvoTo
             Button mail = new Button();
             mail.Text = "Test mail";
             mail.AutoSize = true;
-            mail.Click += delegate { MailNotifier.ComposeReport(settings, true); };
+            mail.Click += delegate
+            {
+                try
+                {
+                    MailNotifier.ComposeReport(settings, true);
+                }
+                catch (DownloadException e)
+                {
+                    MessageBox.Show(e.Message);
+                }
+            };
             steps.FlowDirection = FlowDirection.TopDown;
             steps.Dock = DockStyle.Fill;
             steps.Controls.AddRange(new Control[] { update, mail });
