@@ -4,17 +4,12 @@ namespace selraTec.BrowserHawk
 {
 	public class RuleEngineResult
 	{
-		internal static string _m27393 = "", _m45824 = "", _m51810 = "", _m54667 = "", _m58103 = "", _m72937 = "", _m73258 = "";
-
 		internal static string f(string text, int key)
 		{
 			return text;
 		}
 
 		internal static string GetText(string text, int key) { return f(text, key); }
-		internal static string Decode(string text, int key) { return f(text, key); }
-		internal static string Decrypt(string text, int key) { return f(text, key); }
-		internal static string GetString(string text, int key) { return f(text, key); }
 
 		private string redirect;
 		private string htmlTable;
