@@ -1,7 +1,7 @@
 // The properties a request fills, and their filling (missing from the first commit; written from their
 // callers). RequestTracker holds the names of the per-request properties (a comma-separated list);
 // ResultCollector fills them from the current request when a getter first asks for one, and completes
-// a fresh detection with the version its user agent carries when the database entry gives none.
+// a fresh detection with the version that follows its entry's token when the entry gives none.
 using System;
 using System.Collections;
 using System.Web;
@@ -59,9 +59,9 @@ namespace selraTec.BrowserHawk
 
 		internal void a(BrowserObj browser, string userAgent)
 		{
-			if (browser.Browser == null || (browser.Fullversion != null && browser.Fullversion.Length > 0))
+			if (browser.Versionposstr == null || (browser.Fullversion != null && browser.Fullversion.Length > 0))
 				return;
-			string token = browser.Browser.ToLower() + "/";
+			string token = browser.Versionposstr.ToLower();
 			if (userAgent.ToLower().IndexOf(token) < 0)
 				return;
 			BrowserVersion version = new BrowserVersion(userAgent.ToLower(), 0, 1, token);

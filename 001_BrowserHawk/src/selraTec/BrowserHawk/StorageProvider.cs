@@ -79,14 +79,25 @@ namespace selraTec.BrowserHawk
 			this.storage = storage;
 		}
 
-		/// <summary>The browser of the first database entry whose pattern matches, or null.</summary>
+		/// <summary>The browser of the first database entry whose pattern matches, or null. A pattern
+		/// matches when each of its "*"-separated pieces does; its first piece that ends with "/" is the
+		/// token that the version follows (Versionposstr).</summary>
 		internal BrowserObj a(string userAgent)
 		{
 			foreach (object[] entry in storage.Entries)
 			{
-				if (!WildcardMatcher.IsWildcardMatch(userAgent, (string)entry[0], false))
+				bool match = true;
+				string token = null;
+				foreach (string piece in ((string)entry[0]).Split('*'))
+				{
+					match = match && WildcardMatcher.IsWildcardMatch(userAgent, "*" + piece + "*", false);
+					if (token == null && piece.EndsWith("/"))
+						token = piece;
+				}
+				if (!match)
 					continue;
 				BrowserObj browser = new BrowserObj();
+				browser.SetVersionposstr(token);
 				foreach (string[] pair in (ArrayList)entry[1])
 					ReflectionHelper.SetMemberFromText(browser, pair[0], pair[1]);
 				return browser;
