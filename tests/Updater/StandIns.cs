@@ -24,11 +24,11 @@ public sealed class StandIns : IDisposable
         WaitFor(12525);
     }
 
-    // the mail text received so far, waiting a while for the one that was just sent
-    public string Mails(string expected)
+    // the mail text received since "before", waiting a while for the one that was just sent
+    public string Mails(int before, string expected)
     {
-        for (int i = 0; i < 50 && !Mails().Contains(expected); i++) Thread.Sleep(100);
-        return Mails();
+        for (int i = 0; i < 50 && !Mails().Substring(before).Contains(expected); i++) Thread.Sleep(100);
+        return Mails().Substring(before);
     }
 
     public string Mails()
