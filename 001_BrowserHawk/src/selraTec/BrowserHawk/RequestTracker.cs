@@ -61,10 +61,7 @@ namespace selraTec.BrowserHawk
 		{
 			if (browser.Versionposstr == null || (browser.Fullversion != null && browser.Fullversion.Length > 0))
 				return;
-			string token = browser.Versionposstr.ToLower();
-			if (userAgent.ToLower().IndexOf(token) < 0)
-				return;
-			BrowserVersion version = new BrowserVersion(userAgent.ToLower(), 0, 1, token);
+			BrowserVersion version = new BrowserVersion(userAgent.ToLower(), 0, 1, browser.Versionposstr.ToLower());
 			browser.SetFullversion(version.Fullversion);
 			browser.SetVersion(version.Version);
 			browser.SetMajorver((int)version.Version);
