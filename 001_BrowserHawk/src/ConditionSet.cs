@@ -175,7 +175,7 @@ internal class ConditionSet {
                 return true;
             }
             if (isPattern) {
-                if (this.MatchesPattern(condition, value)) {
+                if (value != null && this.MatchesPattern(condition, value)) {
                     return true;
                 }
             } else {

@@ -71,7 +71,7 @@ internal class ConfigElement
         {
             if (value.EndsWith("}"))
             {
-                return value.Substring(7, value.Length-8);
+                return value.Substring(1, value.Length-2);
             }
         }
         return value;
@@ -81,7 +81,7 @@ internal class ConfigElement
 	{
 		System.Collections.IList arrayList = new System.Collections.ArrayList();
 		pattern = pattern.Replace("{", "\x0001{");
-		Regex r = new Regex(@"(?<!\x001[^\x0001\x0002])\x0001\x0002(?!\x0001\x0002)(\{.*\}|[A-Za-z0-9_#]+)(\(\)?\[([0-9]+)\])?\x0002");
+		Regex r = new Regex(@"(?<!\u0001[^\u0001\u0002])\u0001\u0002(?!\u0001\u0002)(\{.*\}|[A-Za-z0-9_#]+)(\(\)?\[([0-9]+)\])?\u0002");
 		MatchCollection mc = r.Matches(pattern);
 		for (int i=0; i<mc.Count; i++)
 		{
@@ -132,7 +132,7 @@ internal class ValueResolver
                 if (token.EndsWith(")]"))
                 {
                     isExpression = true;
-                    token = token.Substring(7, token.Length-8);
+                    token = token.Substring(2, token.Length-4);
                 }
             }
             object value = RuleSet.ResolveValue(token, this.browser, this.extendedBrowser, isExpression);
@@ -151,7 +151,7 @@ internal class ValueResolver
     internal string ReplaceTokens(string pattern)
 	{
 		pattern = pattern.Replace("{", "\x0001{");
-		return TokenRegex.Replace(pattern, new System.Text.RegularExpressions.MatchEvaluator(this.ExpandMatch)).Replace("\x0001", "{");
+		return TokenRegex.Replace(pattern, new System.Text.RegularExpressions.MatchEvaluator(this.ExpandMatch)).Replace("\x0001", "");
 	}
 }
 

@@ -115,6 +115,19 @@ public class RuleEngineTests : IDisposable
 	}
 
 	[Fact]
+	public void Rules_MessagesKeepBracesAndExpandExpressions_AndAPatternMissesAnUnsetValue()
+	{
+		RuleEngine engine = Engine(
+			Rule("R1", "ratio [(screenRatio)] {x}", null, Pattern("screenRatio", @"^1\.5$")),
+			Rule("R2", "x", null, new ConditionSet("Browser", new[] { "^F" }, new[] { true })));
+
+		DataTable rules = engine.GetDataSet(browser, extended).Tables["rules"];
+
+		Assert.Equal("ratio 1.5 {x}", rules.Rows[0]["rule_description"]);
+		Assert.Equal("premature", rules.Rows[1]["rule_result"]);
+	}
+
+	[Fact]
 	public void B8_LogsTheResultWithThePageUrl()
 	{
 		RuleEngineResult result = Matching().GetResult(browser, extended);
