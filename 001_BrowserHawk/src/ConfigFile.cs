@@ -1,8 +1,8 @@
 internal class ConfigFile : TypedTable
 {
-  private static string filePath;
+  private string filePath;
 
-  private static ConfigFile.ParseMode parseMode;
+  private ConfigFile.ParseMode parseMode;
 
   internal ConfigFile(string path, ConfigFile.ParseMode mode)
   {

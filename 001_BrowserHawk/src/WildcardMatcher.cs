@@ -9,7 +9,7 @@ internal class WildcardMatcher
 
     internal static bool CharsMatch(char first, char second, bool caseSensitive)
     {
-        if (first == second)
+        if (first == second || first == '?' || first == '#' && second >= '0' && second <= '9')
         {
             return true;
         }
@@ -238,7 +238,7 @@ internal class WildcardMatcher
             }
             if (!caseSensitive)
             {
-                return text.ToLower().IndexOf(token) != -1;
+                return text.ToLower().IndexOf(token.ToLower()) != -1;
             }
         }
 

@@ -66,7 +66,8 @@ namespace selraTec.BrowserHawk
 							{
 								continue;
 							}
-							String ex = exc.Message;
+							String ex = exc.InnerException.Message;
+							builder.Append(ToJsonValue(ex));
 						}
 						written = true;
 					}
@@ -196,7 +197,10 @@ namespace selraTec.BrowserHawk
 						builder.Append(RuleEngineResult.f("؍܀߰ݭކދ،", 0));
 						break;
 					default:
-						builder.Append(current);
+						if (current < ' ')
+							builder.Append("\\u").Append(((int)current).ToString("x4"));
+						else
+							builder.Append(current);
 						break;
 				}
 				index++;
@@ -227,7 +231,7 @@ namespace selraTec.BrowserHawk
 			}
 			else if (value is long || value is int || value is double)
 			{
-				return value.ToString();
+				return Convert.ToString(value, NumberFormat);
 			}
 			else
 			{

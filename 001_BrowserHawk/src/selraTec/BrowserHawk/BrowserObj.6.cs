@@ -208,7 +208,7 @@ namespace selraTec.BrowserHawk
 			try
 			{
 				httpResponse = HttpContext.Current.Response;
-				if ( httpResponse == null )
+				if ( httpResponse == null || LogFilePath == null )
 				{
 					throw new BrowserHawkException( "Logfile path not set. Set logging paths using the BrowserHawk Config utility or in Web.Config" );
 				}
@@ -217,7 +217,7 @@ namespace selraTec.BrowserHawk
 			{
 				throw new BrowserHawkException( "Logfile path not set. Set logging paths using the BrowserHawk Config utility or in Web.Config" );
 			}
-			httpResponse.Output.WriteLine( GetLogData( info, einfo, logOptions ) );
+			File.AppendAllText( PathHelper.d( LogFilePath ), GetLogData( info, einfo, logOptions ) + Environment.NewLine );
 		}
 
 		#endregion

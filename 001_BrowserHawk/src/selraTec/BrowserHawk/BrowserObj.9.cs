@@ -175,7 +175,7 @@ namespace selraTec.BrowserHawk
 					{	if (iie.InnerException.GetType().FullName == "selraTec.BrowserHawk.BrowserObj+NeedForCustomDescriptionException")
 						{	continue;
 						}
-						error = iie.Message;
+						error = iie.InnerException.Message;
 					}
 					if (RuleEngineResult.f("", 15).Equals(value))
 					{	value = RuleEngineResult.f("", 15);

@@ -349,7 +349,7 @@ namespace selraTec.BrowserHawk
 		internal string OSVersionValue;
 		internal string OSArchValue;
 		internal string ContainerBrowserValue;
-		internal double ContainerVersionValue;
+		internal double ContainerVersionValue=-1;
 		internal string ContainerFullversionValue;
 		internal int DisplayXDPIActualValue;
 		internal int DisplayYDPIActualValue;
@@ -1400,6 +1400,9 @@ namespace selraTec.BrowserHawk
 		/// </summary>
 		public System.Collections.ICollection GetJSEvalNames()
 		{
+			if (jsEvals == null)
+				return new string[0];
+
 			return jsEvals.Keys;
 		}
 
