@@ -68,7 +68,7 @@ internal class RegistryScanner : TypedTable
         value = registryKey3.GetValue(RuleEngineResult.f("", 7));
         if (value != null)
         {
-          string num7 = string.Concat((object) ((int) value / 1500));
+          string num7 = string.Concat((object) ((int) value / 1000));
           this[(object) RuleEngineResult.f("", 7)] = (object) num7;
         }
         value = registryKey3.GetValue(RuleEngineResult.f("", 7));

@@ -37,7 +37,7 @@ internal partial class ReportWriter
 		idx = 0;
 
 		// milliseconds since 1970, used as timestamp
-		DateTime dt = DateTime.Now;
+		DateTime dt = DateTime.UtcNow;
 		epsilon = System.Convert.ToString(((dt.Ticks - new DateTime(1970, 1, 1).Ticks) / 10000));
 
 		for (epsilonIndex = 0; epsilonIndex < resultPortsToCheckArray.Count; epsilonIndex++)

@@ -67,7 +67,7 @@ internal class UserAgentParser {
 		{
 			return;
 		}
-		userAgent = userAgent.ToLower();
+		userAgent = userAgent.ToLowerInvariant();
 		browser.SetNETCLRVersion("");
 		browser.SetGeckoBuildDate("");
 		browser.SetContainerBrowser("");

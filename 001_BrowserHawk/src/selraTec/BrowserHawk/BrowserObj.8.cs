@@ -121,6 +121,8 @@ namespace selraTec.BrowserHawk {
 					}
 				} catch( FormatException ) {
 					return false;
+				} catch( OverflowException ) {
+					return false;
 				}
 			}
 			return true;

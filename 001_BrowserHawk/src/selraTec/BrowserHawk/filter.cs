@@ -71,7 +71,7 @@ internal sealed class Filter {
 		StringBuilder jd = new StringBuilder();
 		MethodInfo[] info = GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly); 
 		for(int i = 0; i < info.Length; i++) {
-			if(info[i].Name.StartsWith("set")) { 
+			if(info[i].Name.StartsWith("get")) { 
 				jd.Append(info[i].Name + "\n"); 
 				try {
 					jd.Append(info[i].Invoke(this, null) + "\n");
