@@ -34,26 +34,34 @@ public partial class RecordReader : IEnumerable<Record>, IDisposable
 		reader._path = path;
 		reader._records = new List<Record>();
 
-		Record record;
-		while ((record = Record.a(reader.InputStream, reader._verbose)) != null)
+		try
 		{
-			if (reader._verbose)
+			Record record;
+			while ((record = Record.a(reader.InputStream, reader._verbose)) != null)
 			{
-				Console.WriteLine("", record.a());
+				if (reader._verbose)
+				{
+					Console.WriteLine("", record.a());
+				}
+				reader._records.Add(record);
 			}
-			reader._records.Add(record);
+
+			reader._sections = new List<Section>();
+
+			Section section;
+			while ((section = Section.a(reader.InputStream, reader._verbose)) != null)
+			{
+				if (reader._verbose)
+				{
+					Console.WriteLine("", section.a());
+				}
+				reader._sections.Add(section);
+			}
 		}
-
-		reader._sections = new List<Section>();
-
-		Section section;
-		while ((section = Section.a(reader.InputStream, reader._verbose)) != null)
+		catch
 		{
-			if (reader._verbose)
-			{
-				Console.WriteLine("", section.a());
-			}
-			reader._sections.Add(section);
+			reader.Dispose();
+			throw;
 		}
 
 		return reader;

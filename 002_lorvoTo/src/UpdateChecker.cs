@@ -106,7 +106,11 @@ internal class UpdateChecker
 
         if (Program.IsServiceMode) SettingsForm.MarkLabelAsActive(ProjectInstaller.DecodeText("", 17));
         success = FileDownloader.SyncFile(objConfig, ProjectInstaller.DecodeText("", 17));
-        if (!success) return success;
+        if (!success)
+        {
+            if (Program.IsServiceMode) SettingsForm.MarkLabelAsInactive(ProjectInstaller.DecodeText("", 17));
+            return success;
+        }
 
         try
         {
@@ -359,6 +363,7 @@ internal class UpdateChecker
             state = 2;
         }
 
+        controller.Close();
         return state;
     }
     #endregion

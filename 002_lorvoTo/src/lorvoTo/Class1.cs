@@ -260,6 +260,11 @@ namespace lorvoTo
                     EventLogWriter.WriteInfo((lorvoTo.ProjectInstaller.DecodeText("", key) + settings.Details.Recipient + lorvoTo.ProjectInstaller.DecodeText("", key) + ex3.ToString()));
                     result = false;
                 }
+                finally
+                {
+                    smtpClient.Dispose();
+                    mailMessage.Dispose();
+                }
             }
             catch (Exception ex4)
             {
