@@ -24,7 +24,7 @@ public class Record
 
 	public string FileName { get; private set; }
 
-	internal static Record a(Stream input, bool verbose)
+	internal static Record ReadNext(Stream input, bool verbose)
 	{
 		BinaryReader reader = new BinaryReader(input);
 		if (!Section.Next(reader, 0x04034b50))
@@ -43,11 +43,6 @@ public class Record
 		Section.Read(reader, extraLength);
 		record.data = Section.Read(reader, size);
 		return record;
-	}
-
-	internal string a()
-	{
-		return FileName;
 	}
 
 	public void Install(string folder)
@@ -84,7 +79,7 @@ public class Section
 {
 	public string FileName { get; private set; }
 
-	internal static Section a(Stream input, bool verbose)
+	internal static Section ReadNext(Stream input, bool verbose)
 	{
 		BinaryReader reader = new BinaryReader(input);
 		if (!Next(reader, 0x02014b50))
@@ -100,11 +95,6 @@ public class Section
 		section.FileName = Encoding.UTF8.GetString(Read(reader, nameLength));
 		Read(reader, extraLength + commentLength);
 		return section;
-	}
-
-	internal string a()
-	{
-		return FileName;
 	}
 
 	// reads the signature; when it is not the one asked for, the stream goes back

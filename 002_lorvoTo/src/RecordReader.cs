@@ -37,11 +37,11 @@ public partial class RecordReader : IEnumerable<Record>, IDisposable
 		try
 		{
 			Record record;
-			while ((record = Record.a(reader.InputStream, reader._verbose)) != null)
+			while ((record = Record.ReadNext(reader.InputStream, reader._verbose)) != null)
 			{
 				if (reader._verbose)
 				{
-					Console.WriteLine("", record.a());
+					Console.WriteLine("", record.FileName);
 				}
 				reader._records.Add(record);
 			}
@@ -49,11 +49,11 @@ public partial class RecordReader : IEnumerable<Record>, IDisposable
 			reader._sections = new List<Section>();
 
 			Section section;
-			while ((section = Section.a(reader.InputStream, reader._verbose)) != null)
+			while ((section = Section.ReadNext(reader.InputStream, reader._verbose)) != null)
 			{
 				if (reader._verbose)
 				{
-					Console.WriteLine("", section.a());
+					Console.WriteLine("", section.FileName);
 				}
 				reader._sections.Add(section);
 			}
@@ -82,16 +82,16 @@ public partial class RecordReader : IEnumerable<Record>, IDisposable
 
 	~RecordReader()
 	{
-		Dispose2(false);
+		Dispose(false);
 	}
 
 	public void Dispose()
 	{
-		Dispose2(true);
+		Dispose(true);
 		GC.SuppressFinalize(this);
 	}
 
-	protected virtual void Dispose2(bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 		if (_disposed)
 		{
