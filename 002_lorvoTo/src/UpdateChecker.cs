@@ -12,7 +12,7 @@ internal class UpdateChecker
     public static DateTime ReleaseDate = new DateTime(2015, 9, 15);
     public static double Version = 16.01;
 
-    public static bool IsTrialExpired()
+    public static bool IsCheckDue()
     {
         if (objConfig.ScheduledCheck != DateTime.MinValue)
         {
@@ -30,15 +30,15 @@ internal class UpdateChecker
 
         try
         {
-            if (Program.IsServiceMode) SettingsForm.MarkLabelAsActive(ProjectInstaller.DecodeText("", 17));
-            remoteDate = FileDownloader.ParseRemoteDate(objConfig);
+            if (Program.IsInteractive) SettingsForm.MarkLabelAsActive(ProjectInstaller.DecodeText("", 17));
+            remoteDate = FileDownloader.GetRemoteDate(objConfig);
         }
         finally
         {
-            if (Program.IsServiceMode) SettingsForm.MarkLabelAsInactive(ProjectInstaller.DecodeText("", 17));
+            if (Program.IsInteractive) SettingsForm.MarkLabelAsInactive(ProjectInstaller.DecodeText("", 17));
         }
 
-        if (Program.IsServiceMode) SettingsForm.ShowCheckMark(ProjectInstaller.DecodeText("", 17));
+        if (Program.IsInteractive) SettingsForm.ShowCheckMark(ProjectInstaller.DecodeText("", 17));
 
         if (objConfig.LastCheck != remoteDate)
         {
@@ -62,13 +62,13 @@ internal class UpdateChecker
 
         objConfig = obj_Config;
 
-        if (!Program.IsServiceMode && !IsTrialExpired()) return reply;
+        if (!Program.IsInteractive && !IsCheckDue()) return reply;
         if (!CheckLicense(objConfig)) return reply;
 
         update = CheckForUpdate();
-        if (!Program.IsServiceMode) objConfig.SaveNextCheck();
+        if (!Program.IsInteractive) objConfig.SaveNextCheck();
 
-        if (!update && Program.IsServiceMode)
+        if (!update && Program.IsInteractive)
         {
             DialogResult result = MessageBox.Show(ProjectInstaller.DecodeText("", 17), ProjectInstaller.DecodeText("", 17), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (result == DialogResult.Yes)
@@ -87,12 +87,12 @@ internal class UpdateChecker
         reply = PrepareFiles();
         if (!reply) return reply;
 
-        if (!Program.IsServiceMode && objConfig.Details.NotifyEnabled)
+        if (!Program.IsInteractive && objConfig.Details.NotifyEnabled)
         {
             objConfig.Details.Message = ProjectInstaller.DecodeText("", 17) + Environment.MachineName;
             MailNotifier.SendReport(objConfig);
         }
-        else if (Program.IsServiceMode)
+        else if (Program.IsInteractive)
         {
             SettingsForm.ShowCheckMark(ProjectInstaller.DecodeText("", 17));
         }
@@ -104,19 +104,19 @@ internal class UpdateChecker
     {
         bool success = false;
 
-        if (Program.IsServiceMode) SettingsForm.MarkLabelAsActive(ProjectInstaller.DecodeText("", 17));
-        success = FileDownloader.SyncFile(objConfig, ProjectInstaller.DecodeText("", 17));
+        if (Program.IsInteractive) SettingsForm.MarkLabelAsActive(ProjectInstaller.DecodeText("", 17));
+        success = FileDownloader.DownloadFile(objConfig, ProjectInstaller.DecodeText("", 17));
         if (!success)
         {
-            if (Program.IsServiceMode) SettingsForm.MarkLabelAsInactive(ProjectInstaller.DecodeText("", 17));
+            if (Program.IsInteractive) SettingsForm.MarkLabelAsInactive(ProjectInstaller.DecodeText("", 17));
             return success;
         }
 
         try
         {
-            if (Program.IsServiceMode) SettingsForm.MarkLabelAsActive(ProjectInstaller.DecodeText("", 17));
+            if (Program.IsInteractive) SettingsForm.MarkLabelAsActive(ProjectInstaller.DecodeText("", 17));
 
-            success = InstallFileDownload(Path.Combine(objConfig.ProductName, ProjectInstaller.DecodeText("", 17)), objConfig.ProductName);
+            success = InstallPackage(Path.Combine(objConfig.ProductName, ProjectInstaller.DecodeText("", 17)), objConfig.ProductName);
 
             if (success && objConfig.AutoStart)
             {
@@ -133,10 +133,10 @@ internal class UpdateChecker
                 {
                 }
 
-                success = DownloadFile(Path.Combine(objConfig.ProductName, ProjectInstaller.DecodeText("", 17)), objConfig.InstallPath);
+                success = ReplaceFile(Path.Combine(objConfig.ProductName, ProjectInstaller.DecodeText("", 17)), objConfig.InstallPath);
                 if (success)
                 {
-                    success = DownloadFile(Path.Combine(objConfig.ProductName, ProjectInstaller.DecodeText("", 17)), objConfig.ConfigFilePath);
+                    success = ReplaceFile(Path.Combine(objConfig.ProductName, ProjectInstaller.DecodeText("", 17)), objConfig.ConfigFilePath);
                 }
             }
 
@@ -148,7 +148,7 @@ internal class UpdateChecker
         }
         finally
         {
-            if (Program.IsServiceMode)
+            if (Program.IsInteractive)
             {
                 SettingsForm.MarkLabelAsInactive(ProjectInstaller.DecodeText("", 17));
                 SettingsForm.ShowCheckMark(ProjectInstaller.DecodeText("", 17));
@@ -196,7 +196,7 @@ internal class UpdateChecker
                         string body = ProjectInstaller.DecodeText("", 7) + remaining.Days.ToString() + ProjectInstaller.DecodeText("", 7) + (remaining.Days != 1 ? ProjectInstaller.DecodeText("", 7) : "");
                         if (MailNotifier.SendMail(obj_Config, nameText, body, false))
                         {
-                            obj_Config.SaveInterval();
+                            obj_Config.SaveNoticeLevel();
                         }
                     }
                 }
@@ -208,7 +208,7 @@ internal class UpdateChecker
                         obj_Config.Details.NoticeLevel = 1;
                         if (MailNotifier.SendMail(obj_Config, nameText, ProjectInstaller.DecodeText("", 7), false))
                         {
-                            obj_Config.SaveInterval();
+                            obj_Config.SaveNoticeLevel();
                         }
                     }
                 }
@@ -243,7 +243,7 @@ internal class UpdateChecker
                 errflag = false;
             }
 
-            if (errflag && !Program.IsServiceMode)
+            if (errflag && !Program.IsInteractive)
             {
                 try
                 {
@@ -252,7 +252,7 @@ internal class UpdateChecker
                         obj_Config.Details.NoticeLevel = 3;
                         if (MailNotifier.SendMail(obj_Config, eMsg, eDet, false))
                         {
-                            obj_Config.SaveInterval();
+                            obj_Config.SaveNoticeLevel();
                         }
                     }
                 }
@@ -261,7 +261,7 @@ internal class UpdateChecker
                 }
             }
 
-            throw new DownloadException(ProjectInstaller.DecodeText("", 7) + eDet + ProjectInstaller.DecodeText("", 7) + eMsg, DownloadException.ErrorKind2.Retry);
+            throw new DownloadException(ProjectInstaller.DecodeText("", 7) + eDet + ProjectInstaller.DecodeText("", 7) + eMsg, DownloadException.ErrorKind.Retry);
         }
 
         return true;
@@ -278,7 +278,7 @@ internal class UpdateChecker
         }
     }
 
-    private static bool DownloadFile(string pathSource, string pathDestination)
+    private static bool ReplaceFile(string pathSource, string pathDestination)
     {
         bool success = true;
 
@@ -295,7 +295,7 @@ internal class UpdateChecker
         return success;
     }
 
-    private static bool InstallFileDownload(string nameSource, string nameDestination)
+    private static bool InstallPackage(string nameSource, string nameDestination)
     {
         bool success = true;
 
@@ -305,24 +305,24 @@ internal class UpdateChecker
             {
                 int count = 0;
 
-                foreach (Record objstate in files)
+                foreach (Record record in files)
                 {
                     count++;
                     try
                     {
-                        objstate.Install(nameDestination);
+                        record.Install(nameDestination);
                     }
                     catch (Exception exc)
                     {
                         throw new DownloadException(
-                            ProjectInstaller.DecodeText("", 14) + objstate.FileName + ProjectInstaller.DecodeText("", 14) +
+                            ProjectInstaller.DecodeText("", 14) + record.FileName + ProjectInstaller.DecodeText("", 14) +
                             nameDestination + ProjectInstaller.DecodeText("", 14) + exc.Message);
                     }
                 }
 
                 if (count == 0)
                 {
-                    throw new DownloadException(ProjectInstaller.DecodeText("", 14) + nameSource + ProjectInstaller.DecodeText("", 14), DownloadException.ErrorKind2.Failed);
+                    throw new DownloadException(ProjectInstaller.DecodeText("", 14) + nameSource + ProjectInstaller.DecodeText("", 14), DownloadException.ErrorKind.Failed);
                 }
             }
         }
@@ -334,7 +334,7 @@ internal class UpdateChecker
         {
             throw new DownloadException(
                 ProjectInstaller.DecodeText("", 14) + nameSource + ProjectInstaller.DecodeText("", 14) + exc.Message,
-                DownloadException.ErrorKind2.Unknown);
+                DownloadException.ErrorKind.Unknown);
         }
 
         return success;

@@ -67,7 +67,7 @@ namespace lorvoTo
 
         internal static void WriteInfo(string message)
         {
-            if (Program.IsServiceMode)
+            if (Program.IsInteractive)
             {
                 return;
             }
@@ -82,7 +82,7 @@ namespace lorvoTo
 
         internal static void WriteError(string message)
         {
-            if (Program.IsServiceMode)
+            if (Program.IsInteractive)
             {
                 return;
             }
@@ -244,7 +244,7 @@ namespace lorvoTo
                 }
                 catch (SmtpException ex2)
                 {
-                    if (Program.IsServiceMode)
+                    if (Program.IsInteractive)
                     {
                         throw new DownloadException(lorvoTo.ProjectInstaller.DecodeText("", key) + ex2.Message + lorvoTo.ProjectInstaller.DecodeText("", key) + (object)ex2.StatusCode);
                     }
@@ -253,7 +253,7 @@ namespace lorvoTo
                 }
                 catch (Exception ex3)
                 {
-                    if (Program.IsServiceMode)
+                    if (Program.IsInteractive)
                     {
                         throw new DownloadException(lorvoTo.ProjectInstaller.DecodeText("", key) + ex3.Message);
                     }
@@ -268,7 +268,7 @@ namespace lorvoTo
             }
             catch (Exception ex4)
             {
-                if (Program.IsServiceMode)
+                if (Program.IsInteractive)
                 {
                     throw ex4;
                 }

@@ -4,15 +4,15 @@ namespace lorvoTo
 {
     internal class DownloadException : Exception
     {
-        internal enum ErrorKind2 { Retry, Failed, Unknown }
+        internal enum ErrorKind { Retry, Failed, Unknown }
 
-        internal ErrorKind2 Kind { get; }
+        internal ErrorKind Kind { get; }
 
-        internal DownloadException(string message) : this(message, ErrorKind2.Failed)
+        internal DownloadException(string message) : this(message, ErrorKind.Failed)
         {
         }
 
-        internal DownloadException(string message, ErrorKind2 kind) : base(message)
+        internal DownloadException(string message, ErrorKind kind) : base(message)
         {
             Kind = kind;
         }

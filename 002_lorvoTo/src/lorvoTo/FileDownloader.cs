@@ -8,7 +8,7 @@ namespace lorvoTo
     internal static class FileDownloader
     {
         // the date of the newest update on the server, kept for SaveLastCheck
-        internal static DateTime ParseRemoteDate(UpdateSettings settings)
+        internal static DateTime GetRemoteDate(UpdateSettings settings)
         {
             settings.RemoteDate = DateTime.MinValue;
             try
@@ -28,14 +28,14 @@ namespace lorvoTo
                 HttpWebResponse response = e.Response as HttpWebResponse;
                 if (response == null || response.StatusCode != HttpStatusCode.NotFound)
                 {
-                    throw new DownloadException(e.Message, DownloadException.ErrorKind2.Retry);
+                    throw new DownloadException(e.Message, DownloadException.ErrorKind.Retry);
                 }
             }
             return settings.RemoteDate;
         }
 
         // downloads the named file from the update package's folder into ProductName
-        internal static bool SyncFile(UpdateSettings settings, string name)
+        internal static bool DownloadFile(UpdateSettings settings, string name)
         {
             try
             {

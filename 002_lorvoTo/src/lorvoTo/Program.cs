@@ -7,7 +7,7 @@ namespace lorvoTo
     static class Program
     {
         // true while the settings window runs; the service leaves it false
-        internal static bool IsServiceMode;
+        internal static bool IsInteractive;
 
         [STAThread]
         static void Main()
@@ -19,7 +19,7 @@ namespace lorvoTo
                 ServiceBase.Run(new UpdateService());
                 return;
             }
-            IsServiceMode = true;
+            IsInteractive = true;
             Application.EnableVisualStyles();
             Application.Run(new SettingsForm());
         }

@@ -62,7 +62,7 @@ namespace lorvoTo
         }
 
         // keeps the licence notice level, so that a notice goes out once
-        internal void SaveInterval()
+        internal void SaveNoticeLevel()
         {
             Save("NoticeLevel", Details.NoticeLevel.ToString());
         }
