@@ -26,7 +26,7 @@ internal partial class ReportWriter
 	/// <summary>
 	/// Writes the report line with the plugin entry, code base and Java settings.
 	/// </summary>
-	public void WriteReport3()
+	public void WriteJavaCheck()
 	{
 		int on = 10;
 		string entry = (string)Entries[Entries.IndexOf(selraTec.BrowserHawk.RuleEngineResult.f("", on)) + 1];

@@ -3,7 +3,7 @@ using System;
 namespace selraTec.BrowserHawk {
 	internal partial class ReportWriter {
 
-		public void WriteReport4() {
+		public void WriteFlashCheck() {
 			string entry = (string)Entries[Entries.IndexOf(rr()) + 1];
 			int count = rc();
 

@@ -40,7 +40,7 @@ internal partial class ReportWriter {
 		Output.WriteLine(selraTec.BrowserHawk.RuleEngineResult.f("⺽뒩㓲",key));
 	}
 
-	public virtual void WriteReport2() {
+	public virtual void WriteLink() {
 		string target;
 		string query = "";
 		int key = 5;
