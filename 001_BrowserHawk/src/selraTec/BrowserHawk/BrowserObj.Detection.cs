@@ -81,8 +81,8 @@ namespace selraTec.BrowserHawk
         {
             try
             {
-                CacheSession.c();
-                CacheLock.d();
+                RuntimeSetup.Initialize();
+                CacheLock.Enter();
                 HttpRequest req = null;
 
                 try
@@ -103,7 +103,7 @@ namespace selraTec.BrowserHawk
             }
             finally
             {
-                CacheLock.c();
+                CacheLock.Exit();
             }
         }
 
@@ -129,8 +129,8 @@ namespace selraTec.BrowserHawk
 
             try
             {
-                CacheSession.c();
-                CacheLock.d();
+                RuntimeSetup.Initialize();
+                CacheLock.Enter();
 
                 BrowserObj BHBrowser = null;
 
@@ -161,7 +161,7 @@ namespace selraTec.BrowserHawk
             }
             finally
             {
-                CacheLock.c();
+                CacheLock.Exit();
             }
         }
 
@@ -188,8 +188,8 @@ namespace selraTec.BrowserHawk
         {
             try
             {
-                CacheSession.c();
-                CacheLock.d();
+                RuntimeSetup.Initialize();
+                CacheLock.Enter();
 
                 EnsureStandardLicense();
 
@@ -209,7 +209,7 @@ namespace selraTec.BrowserHawk
             }
             finally
             {
-                CacheLock.c();
+                CacheLock.Exit();
             }
         }
 

@@ -28,7 +28,7 @@ namespace selraTec.BrowserHawk
             try
             {
                 RuntimeSetup.Initialize();
-                ReportLock.Enter();
+                CacheLock.Enter();
                 EnsureTrialLicense();
 
                 if (browser == null) throw new System.ArgumentException(RuleEngineResult.f("-", 5));
@@ -98,7 +98,7 @@ namespace selraTec.BrowserHawk
             }
             finally
             {
-                ReportLock.Exit();
+                CacheLock.Exit();
             }
         }
 

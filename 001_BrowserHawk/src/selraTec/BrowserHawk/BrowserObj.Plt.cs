@@ -33,7 +33,7 @@ namespace selraTec.BrowserHawk
 			string result;
 			try
 			{
-				CacheSession.Start();
+				RuntimeSetup.Initialize();
 				CacheLock.Enter();
 				EnsureLicensed();
 

@@ -45,11 +45,11 @@ namespace selraTec.BrowserHawk {
 		public static DashCacheStats GetDashCacheStats() {
 			DashCacheStats stats;
 			try {
-				CacheSession.Refresh();
-				CacheLock.Acquire();
+				RuntimeSetup.Initialize();
+				CacheLock.Enter();
 				stats = CacheStatistics;
 			} finally {
-				CacheLock.Release();
+				CacheLock.Exit();
 			}
 			return stats;
 		}

@@ -163,7 +163,7 @@ namespace selraTec.BrowserHawk
                 string strVersion;
                 try
                 {
-                    CacheSession.Touch();
+                    RuntimeSetup.Initialize();
                     CacheLock.Enter();
                     strVersion = ReadAssemblyVersion() + RuleEngineResult.GetText("", 0) + BuildLicenseStatus();
                 }
