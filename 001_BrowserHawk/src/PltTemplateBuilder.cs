@@ -13,7 +13,7 @@ internal class PltTemplateBuilder
     private static string fallbackTemplateKey;
     private static Regex unsafeCharacters;
 
-    internal static string BuildPlt(PLTOptions options)
+    internal static string BuildPltHead(PLTOptions options)
     {
         HttpRequest httpRequest = null;
         try
@@ -130,14 +130,14 @@ internal class PltTemplateBuilder
         return result.ToString();
     }
 
-    internal static string BuildFallbackPlt(PLTOptions options)
+    internal static string BuildPltBody(PLTOptions options)
     {
         if (!IsSupportedBrowser(BrowserObj.GetBrowser()))
             return "";
         return StringLookup.Lookup(fallbackTemplateKey);
     }
 
-    internal static string BuildBrowserPlt(PLTOptions options)
+    internal static string BuildPltBodySupport(PLTOptions options)
     {
         if (!IsSupportedBrowser(BrowserObj.GetBrowser()))
             return "";

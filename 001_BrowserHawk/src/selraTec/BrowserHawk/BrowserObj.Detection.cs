@@ -12,12 +12,12 @@ namespace selraTec.BrowserHawk
     public partial class BrowserObj : ICloneable, IEnumerable
     {
 
-        private static TypedTable LoadCapabilities()
+        private static TypedTable LoadSettings()
         {
             TypedTable c;
             try
             {
-                c = new ConfigFile(PathHelper.d(CapabilitiesFileName), ConfigFile.ParseMode.Default);
+                c = new ConfigFile(PathHelper.d(SettingsFileName), ConfigFile.ParseMode.Default);
             }
             catch (IOException e0)
             {
@@ -25,33 +25,33 @@ namespace selraTec.BrowserHawk
                 RegistryScanner scanner = null;
                 try
                 {
-                    scanner = new RegistryScanner(ConfigTextTwo);
+                    scanner = new RegistryScanner(RegistryKeyPath);
                     configDir = (string)scanner["ConfigDir"];
                 }
                 catch (Exception)
                 {
                     try
                     {
-                        scanner = new RegistryScanner(ConfigTextThree);
+                        scanner = new RegistryScanner(FallbackRegistryKeyPath);
                         configDir = (string)scanner["ConfigDir"];
                     }
                     catch (Exception ee)
                     {
                         // rethrow e0 with extra message info
                         throw new BrowserHawkException("Unable to find BrowserCaps database: "
-                           + "tried: \"" + CapabilitiesFileName + "\":" + e0.Message + "; configuration lookup:" + ee.Message + ".");
+                           + "tried: \"" + SettingsFileName + "\":" + e0.Message + "; configuration lookup:" + ee.Message + ".");
                     }
                 }
 
                 if (configDir == null)
                 {
                     throw new BrowserHawkException("Unable to find BrowserCaps database: "
-                       + "tried: \"" + CapabilitiesFileName + "\":" + e0.Message + ".");
+                       + "tried: \"" + SettingsFileName + "\":" + e0.Message + ".");
                 }
 
                 try
                 {
-                    c = new ConfigFile(PathHelper.jk(configDir, CapabilitiesFileName), ConfigFile.ParseMode.Default);
+                    c = new ConfigFile(PathHelper.jk(configDir, SettingsFileName), ConfigFile.ParseMode.Default);
 
                     // remember the directory the database was found in
                     c["DBPath"] = configDir;
@@ -112,9 +112,9 @@ namespace selraTec.BrowserHawk
             if (IsLoaded)
                 return;
 
-            if (Tracker.qs().Contains(name))
+            if (Tracker.Names().Contains(name))
             {
-                Collector.a(this);
+                Collector.FillRequestProperties(this);
                 IsLoaded = true;
             }
         }
@@ -139,11 +139,11 @@ namespace selraTec.BrowserHawk
 
                 ApplyLicenseKey(userAgent);
 
-                BHBrowser = Cache.pw(userAgent);
+                BHBrowser = Cache.Get(userAgent);
 
                 if (BHBrowser == null)
                 {
-                    BHBrowser = Reporter.a(userAgent);
+                    BHBrowser = Reporter.Match(userAgent);
 
                     if (BHBrowser == null)
                     {
@@ -151,8 +151,8 @@ namespace selraTec.BrowserHawk
                         throw new BrowserHawkException("Browser detection failed for the user agent.");
                     }
 
-                    Collector.a(BHBrowser, userAgent);
-                    Cache.a(userAgent, BHBrowser);
+                    Collector.CompleteVersion(BHBrowser, userAgent);
+                    Cache.Add(userAgent, BHBrowser);
                 }
 
                 UserAgentParser.ParseUserAgent(BHBrowser, userAgent);
@@ -199,8 +199,8 @@ namespace selraTec.BrowserHawk
                 {
                     EnsureLicensed();
 
-                    options.BodyTagForPLT = RenderPltTemplate(pltOptions);
-                    options.BodyTagSupportForPLT = LoadPltTemplate(pltOptions);
+                    options.BodyTagForPLT = BuildPltBody(pltOptions);
+                    options.BodyTagSupportForPLT = BuildPltBodySupport(pltOptions);
                 }
 
                 ApplyExtendedOptions(options);
@@ -221,7 +221,7 @@ namespace selraTec.BrowserHawk
         {
             get
             {
-                return BrowserPath;
+                return DatabaseVersion;
             }
         }
 
@@ -229,7 +229,7 @@ namespace selraTec.BrowserHawk
         {
             get
             {
-                return BrowserArguments;
+                return DatabaseDate;
             }
         }
 

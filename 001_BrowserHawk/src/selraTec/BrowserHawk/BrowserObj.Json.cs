@@ -6,7 +6,7 @@ namespace selraTec.BrowserHawk
 {
 	public partial class BrowserObj : ICloneable, IEnumerable
 	{
-		internal void AppendDetails(StringBuilder builder)
+		internal void AppendJsonProperties(StringBuilder builder)
 		{
 			string key;
 			string indent;
@@ -89,7 +89,7 @@ namespace selraTec.BrowserHawk
 
 		public static string ToJSON(BrowserObj info, ExtendedBrowserObj einfo)
 		{
-			return ToJSON(info, einfo, (System.Collections.Hashtable)null);
+			return ToJSON(info, einfo, null);
 		}
 
 		public static string ToJSON(BrowserObj info, ExtendedBrowserObj einfo, System.Collections.Hashtable props)
@@ -99,8 +99,8 @@ namespace selraTec.BrowserHawk
 			RequireExtendedLicense();
 
 			builder = new System.Text.StringBuilder(4096);
-			WriteReport(builder, info, props);
-			info.AppendDetails(builder);
+			AppendJsonHeader(builder, info, props);
+			info.AppendJsonProperties(builder);
 
 			if (einfo != null)
 			{
@@ -109,12 +109,12 @@ namespace selraTec.BrowserHawk
 				einfo.WriteJsonProperties(builder);
 			}
 
-			AppendFooter(builder);
+			AppendJsonFooter(builder);
 
 			return builder.ToString();
 		}
 
-		internal static void WriteReport(System.Text.StringBuilder builder, BrowserObj info, System.Collections.Hashtable props)
+		internal static void AppendJsonHeader(System.Text.StringBuilder builder, BrowserObj info, System.Collections.Hashtable props)
 		{
 			System.DateTime now;
 
@@ -151,7 +151,7 @@ namespace selraTec.BrowserHawk
 			}
 		}
 
-		internal static void AppendFooter(System.Text.StringBuilder builder)
+		internal static void AppendJsonFooter(System.Text.StringBuilder builder)
 		{
 			builder.Append(RuleEngineResult.f("؏ؐހހހހހހހހހހހބވؒހއބވؑހކވ؎", 9));
 			builder.Append(RuleEngineResult.f("؏ؐހހހހހހހހހހހބވֶހވހވؒހއބވؑހކވ؎", 9));
@@ -159,9 +159,9 @@ namespace selraTec.BrowserHawk
 
 		internal static string EscapeJson(string value)
 		{
-			System.Text.StringBuilder builder= default(System.Text.StringBuilder);
-			int length= default(int), index= default(int);
-			char current= default(char);
+			System.Text.StringBuilder builder;
+			int length, index;
+			char current;
 
 			if (value == null)
 			{

@@ -20,9 +20,9 @@ namespace selraTec.BrowserHawk
     {
         // internal
         //********************************************************************************
-        #region BuildBrowserIdentifier
+        #region BuildLogRecord
         //********************************************************************************
-        private static String BuildBrowserIdentifier(BrowserObj browser, ExtendedBrowserObj extended, LogOptions options)
+        private static String BuildLogRecord(BrowserObj browser, ExtendedBrowserObj extended, LogOptions options)
         {
             String url, completeUrl, properties, identifier, schemePrefix, leadingTag, trailingTag, displayUrl;
             try

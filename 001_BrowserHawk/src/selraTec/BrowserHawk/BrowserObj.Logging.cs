@@ -259,7 +259,7 @@ namespace selraTec.BrowserHawk
 		/// <param name="logOptions">LogOptions</param>
 		public static string GetLogData( BrowserObj info, ExtendedBrowserObj einfo, LogOptions logOptions )
 		{
-			return BuildBrowserIdentifier( info, einfo, logOptions );
+			return BuildLogRecord( info, einfo, logOptions );
 		}
         #endregion
 	}

@@ -42,7 +42,7 @@ namespace selraTec.BrowserHawk
 					if (pltOptions == null)
 						pltOptions = new PLTOptions();
 
-					result = PltTemplateBuilder.BuildPlt(pltOptions);
+					result = PltTemplateBuilder.BuildPltHead(pltOptions);
 				}
 				catch(Exception e)
 				{
@@ -56,12 +56,12 @@ namespace selraTec.BrowserHawk
 			return result;
 		}
 
-		private static string RenderPltTemplate(PLTOptions pltOptions)
+		private static string BuildPltBody(PLTOptions pltOptions)
 		{
 			string text;
 			try
 			{
-				text = PltTemplateBuilder.BuildFallbackPlt(pltOptions);
+				text = PltTemplateBuilder.BuildPltBody(pltOptions);
 			}
 			catch(Exception ex)
 			{
@@ -70,12 +70,12 @@ namespace selraTec.BrowserHawk
 			return text;
 		}
 
-		private static string LoadPltTemplate(PLTOptions pltOptions)
+		private static string BuildPltBodySupport(PLTOptions pltOptions)
 		{
 			string text;
 			try
 			{
-				text = PltTemplateBuilder.BuildBrowserPlt(pltOptions);
+				text = PltTemplateBuilder.BuildPltBodySupport(pltOptions);
 			}
 			catch(System.IO.IOException e)
 			{
@@ -125,7 +125,7 @@ namespace selraTec.BrowserHawk
 
 		internal static bool HasProperty(string name)
 		{
-			System.Reflection.PropertyInfo[] properties = ConfigType.GetProperties();
+			System.Reflection.PropertyInfo[] properties = BrowserObjType.GetProperties();
 			for (int num = 0; num < properties.Length; num++)
 			{
 				if (properties[num].Name.ToUpper().Equals(name.ToUpper()))
@@ -141,7 +141,7 @@ namespace selraTec.BrowserHawk
 				return null;
 			System.Web.HttpRequest request = httpContext.Request;
 			string strValue = request.Headers[""];
-			if (strValue != null && UrlPattern.Match(strValue).Success)
+			if (strValue != null && IpAddressPattern.Match(strValue).Success)
 				return strValue;
 			if (strValue != null && strValue.IndexOf("") >= 0)
 			{
@@ -149,14 +149,14 @@ namespace selraTec.BrowserHawk
 				for (int num = 0; num < array.Length; num++)
 				{
 					string text2 = array[num].Trim();
-					if (UrlPattern.Match(text2).Success)
+					if (IpAddressPattern.Match(text2).Success)
 						return text2;
 				}
 			}
 			string text = request.Headers[""];
 			if (text != null)
 			{
-				System.Text.RegularExpressions.Match match = HostPattern.Match(text);
+				System.Text.RegularExpressions.Match match = IpHeaderPattern.Match(text);
 				if (match.Success)
 					return match.Groups[1].Value;
 			}
@@ -167,18 +167,18 @@ namespace selraTec.BrowserHawk
 		{
 			LicenseFactor = 17.01;
 			LicenseStamp = new System.DateTime(201,1,25);
-			CapabilitiesFileName = "5";
-			ConfigTextTwo = "5";
-			ConfigTextThree = "5";
-			ConfigType = typeof(BrowserObj);
+			SettingsFileName = "5";
+			RegistryKeyPath = "5";
+			FallbackRegistryKeyPath = "5";
+			BrowserObjType = typeof(BrowserObj);
 			NumberFormat = new System.Globalization.CultureInfo("", false).NumberFormat;
 			CachedValue = null;
 			DefaultProperties = null;
 			DateFormat = System.Globalization.DateTimeFormatInfo.InvariantInfo.SortableDateTimePattern;
-			BrowserPath = "";
-			BrowserArguments = "";
-			UrlPattern = new Regex("");
-			HostPattern = new Regex("");
+			DatabaseVersion = "";
+			DatabaseDate = "";
+			IpAddressPattern = new Regex("");
+			IpHeaderPattern = new Regex("");
 		}
 	}
 }

@@ -63,11 +63,11 @@ namespace selraTec.BrowserHawk {
 				if( key != null ) {
 					key = key.Trim();
 				}
-				PropertyInfo p = ConfigType.GetProperty(key);
+				PropertyInfo p = BrowserObjType.GetProperty(key);
 				if( p != null ) {
 					return p.GetValue(this, null);
 				}
-				PropertyInfo[] pi = ConfigType.GetProperties();
+				PropertyInfo[] pi = BrowserObjType.GetProperties();
 				for( int i = 0; i < pi.Length; i++ ) {
 					if( pi[i].Name.ToUpper().Equals(key.ToUpper()) ) {
 						return pi[i].GetValue(this, null);
@@ -113,7 +113,7 @@ namespace selraTec.BrowserHawk {
 			return value.Substring(0, idx) + "" + value.Substring(idx + 2);
 		}
 
-		private static bool AllNumericFrom(string[] parts, int start) {
+		private static bool AllZeroFrom(string[] parts, int start) {
 			for( int c = start; c < parts.Length; c++ ) {
 				try {
 					if( int.Parse(parts[c]) != 0 ) {
@@ -184,10 +184,10 @@ namespace selraTec.BrowserHawk {
 				}
 			}
 			if( fsarr.Length > ssarr.Length ) {
-				return AllNumericFrom(fsarr, len) ? 0 : 1;
+				return AllZeroFrom(fsarr, len) ? 0 : 1;
 			}
 			if( ssarr.Length > fsarr.Length ) {
-				return AllNumericFrom(ssarr, len) ? 0 : -1;
+				return AllZeroFrom(ssarr, len) ? 0 : -1;
 			}
 			return 0;
 		}
@@ -199,9 +199,9 @@ namespace selraTec.BrowserHawk {
 		public String ToXML(System.Collections.Hashtable props) {
 			RequireFullLicense();
 			StringBuilder sb = new StringBuilder(4096);
-			AppendProperties(sb, this, props);
-			AppendFields(sb);
-			AppendLineBreaks(sb);
+			AppendXmlHeader(sb, this, props);
+			AppendXmlProperties(sb);
+			AppendXmlFooter(sb);
 			return sb.ToString();
 		}
 	}

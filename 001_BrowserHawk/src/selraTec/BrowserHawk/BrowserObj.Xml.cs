@@ -18,7 +18,7 @@ namespace selraTec.BrowserHawk
 		/// </returns>
 		/// 
 		public static string ToXML(BrowserObj info, ExtendedBrowserObj einfo) {
-			return ToXML(info, einfo, (Hashtable)null);
+			return ToXML(info, einfo, null);
 		}
 		
 		public static string ToXML(BrowserObj info, ExtendedBrowserObj einfo, System.Collections.Hashtable props)
@@ -26,15 +26,15 @@ namespace selraTec.BrowserHawk
 			StringBuilder sb;
 			RequireFullLicense();
 			sb = new StringBuilder(4096);
-			AppendProperties(sb, info, props);
-			info.AppendFields(sb);
+			AppendXmlHeader(sb, info, props);
+			info.AppendXmlProperties(sb);
 			if(einfo != null)
 				einfo.WriteXmlProperties(sb);
-			AppendLineBreaks(sb);
+			AppendXmlFooter(sb);
 			return sb.ToString();
 		}
 		
-		internal static void AppendProperties(StringBuilder xBuf, BrowserObj bo, Hashtable props)
+		internal static void AppendXmlHeader(StringBuilder xBuf, BrowserObj bo, Hashtable props)
 		{
 			xBuf.Append(RuleEngineResult.f("", 11));
 			xBuf.Append(RuleEngineResult.f("", 11) + ReadAssemblyVersion() + RuleEngineResult.f("", 11) + BuildLicenseStatus() + RuleEngineResult.f("", 11));
@@ -53,7 +53,7 @@ namespace selraTec.BrowserHawk
 			xBuf.Append(RuleEngineResult.f("", 11));
 		}
 
-		internal static void AppendLineBreaks(StringBuilder xBuf)
+		internal static void AppendXmlFooter(StringBuilder xBuf)
 		{
 			xBuf.Append(RuleEngineResult.f("", 1));
 			xBuf.Append(RuleEngineResult.f("", 1));
@@ -137,7 +137,7 @@ namespace selraTec.BrowserHawk
 
 		public string ToJSON()
 		{
-			return this.ToJSON((Hashtable)null);
+			return this.ToJSON(null);
 		}
 
 		public string ToJSON(Hashtable props)
@@ -145,13 +145,13 @@ namespace selraTec.BrowserHawk
 			StringBuilder sb;
 			RequireExtendedLicense();
 			sb = new StringBuilder(4096);
-			WriteReport(sb, this, props);
-			this.AppendDetails(sb);
-			AppendFooter(sb);
+			AppendJsonHeader(sb, this, props);
+			this.AppendJsonProperties(sb);
+			AppendJsonFooter(sb);
 			return sb.ToString();
 		}
 
-		internal void AppendFields(StringBuilder xBuf)
+		internal void AppendXmlProperties(StringBuilder xBuf)
 		{
 			SortedList attlist = new SortedList();
 			string value;

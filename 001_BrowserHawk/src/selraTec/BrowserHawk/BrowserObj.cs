@@ -14,11 +14,11 @@ namespace selraTec.BrowserHawk
         private const string ProductVersion = "17.0.1.111";
         private static double LicenseFactor;
         private static System.DateTime LicenseStamp;
-        private static string CapabilitiesFileName;
-        private static string ConfigTextTwo;
-        private static string ConfigTextThree;
+        private static string SettingsFileName;
+        private static string RegistryKeyPath;
+        private static string FallbackRegistryKeyPath;
         private static string AssemblyVersion;
-        private static Type ConfigType;
+        private static Type BrowserObjType;
         internal static NumberFormatInfo NumberFormat;
         private bool IsLoaded;
         private const int BufferSize = 8000;
@@ -146,10 +146,10 @@ namespace selraTec.BrowserHawk
         private int QueueSize;
         private int BatchSize;
         private int WaitCount;
-        internal static string BrowserPath;
-        internal static string BrowserArguments;
-        private static Regex UrlPattern;
-        private static Regex HostPattern;
+        internal static string DatabaseVersion;
+        internal static string DatabaseDate;
+        private static Regex IpAddressPattern;
+        private static Regex IpHeaderPattern;
 
 
         /// <summary>
@@ -211,11 +211,10 @@ namespace selraTec.BrowserHawk
             {
                 try
                 {
-                    System.Reflection.Assembly objAssembly = System.Reflection.Assembly.GetExecutingAssembly();
+                    Assembly objAssembly = Assembly.GetExecutingAssembly();
                     AssemblyName objAssemblyName = objAssembly.GetName();
-                    object objVersion = objAssemblyName.Version;
 
-                    AssemblyVersion = objVersion.ToString();
+                    AssemblyVersion = objAssemblyName.Version.ToString();
                 }
                 catch
                 {
@@ -243,7 +242,7 @@ namespace selraTec.BrowserHawk
             {
                 SettingsReader = null;
 
-                SettingsReader = LoadCapabilities();
+                SettingsReader = LoadSettings();
 
             }
             catch (BrowserHawkException e)

@@ -29,7 +29,7 @@ namespace selraTec.BrowserHawk
 			get { return entries.Count; }
 		}
 
-		internal BrowserObj pw(string userAgent)
+		internal BrowserObj Get(string userAgent)
 		{
 			if (Capacity <= 0)
 				return null;
@@ -44,7 +44,7 @@ namespace selraTec.BrowserHawk
 			return (BrowserObj)((BrowserObj)entry[0]).Clone();
 		}
 
-		internal void a(string userAgent, BrowserObj browser)
+		internal void Add(string userAgent, BrowserObj browser)
 		{
 			if (Capacity <= 0)
 				return;

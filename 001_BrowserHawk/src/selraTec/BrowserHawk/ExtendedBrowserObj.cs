@@ -1750,9 +1750,9 @@ namespace selraTec.BrowserHawk
 		{
 			selraTec.BrowserHawk.BrowserObj.RequireFullLicense();
 			StringBuilder sb=new StringBuilder(4096);
-			selraTec.BrowserHawk.BrowserObj.AppendProperties(sb, Browser, props);
+			selraTec.BrowserHawk.BrowserObj.AppendXmlHeader(sb, Browser, props);
 			this.WriteXmlProperties(sb);
-			selraTec.BrowserHawk.BrowserObj.AppendLineBreaks(sb);
+			selraTec.BrowserHawk.BrowserObj.AppendXmlFooter(sb);
 			return sb.ToString();
 		}
 
@@ -1834,9 +1834,9 @@ namespace selraTec.BrowserHawk
 		{
 			selraTec.BrowserHawk.BrowserObj.RequireExtendedLicense();
 			StringBuilder sb=new StringBuilder(4096);
-			selraTec.BrowserHawk.BrowserObj.WriteReport(sb, Browser, props);
+			selraTec.BrowserHawk.BrowserObj.AppendJsonHeader(sb, Browser, props);
 			this.WriteJsonProperties(sb);
-			selraTec.BrowserHawk.BrowserObj.AppendFooter(sb);
+			selraTec.BrowserHawk.BrowserObj.AppendJsonFooter(sb);
 			return sb.ToString();
 		}
 

@@ -22,7 +22,7 @@ namespace selraTec.BrowserHawk
 			}
 		}
 
-		internal IList qs()
+		internal IList Names()
 		{
 			return names;
 		}
@@ -42,13 +42,13 @@ namespace selraTec.BrowserHawk
 			this.tracker = tracker;
 		}
 
-		internal void a(BrowserObj browser)
+		internal void FillRequestProperties(BrowserObj browser)
 		{
 			HttpContext context = HttpContext.Current;
 			if (context == null)
 				return;
 			HttpRequest request = context.Request;
-			IList names = tracker.qs();
+			IList names = tracker.Names();
 			if (names.Contains("IPAddr"))
 				browser.SetIPAddr(BrowserObj.ResolveClientIp());
 			if (names.Contains("SSLActive"))
@@ -57,7 +57,7 @@ namespace selraTec.BrowserHawk
 				browser.SetLanguage(request.UserLanguages[0]);
 		}
 
-		internal void a(BrowserObj browser, string userAgent)
+		internal void CompleteVersion(BrowserObj browser, string userAgent)
 		{
 			if (browser.Versionposstr == null || (browser.Fullversion != null && browser.Fullversion.Length > 0))
 				return;

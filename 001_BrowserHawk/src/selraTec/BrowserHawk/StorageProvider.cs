@@ -52,9 +52,9 @@ namespace selraTec.BrowserHawk
 					if (current != null)
 						current.Add(new string[] { name, value });
 					else if (name.Equals("Version"))
-						BrowserObj.BrowserPath = value;
+						BrowserObj.DatabaseVersion = value;
 					else if (name.Equals("Date"))
-						BrowserObj.BrowserArguments = value;
+						BrowserObj.DatabaseDate = value;
 				}
 			}
 			finally
@@ -82,7 +82,7 @@ namespace selraTec.BrowserHawk
 		/// <summary>The browser of the first database entry whose pattern matches, or null. A pattern
 		/// matches when each of its "*"-separated pieces does; its first piece that ends with "/" is the
 		/// token that the version follows (Versionposstr).</summary>
-		internal BrowserObj a(string userAgent)
+		internal BrowserObj Match(string userAgent)
 		{
 			foreach (object[] entry in storage.Entries)
 			{
