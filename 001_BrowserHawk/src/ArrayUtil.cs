@@ -10,7 +10,7 @@ internal class ArrayUtil
 	/// The ExtendedBrowserObj kept in the Session under options.CacheToken (unless CacheForceRefresh),
 	/// else a new one for the current request with the values the client posted, kept under the token.
 	/// </summary>
-	internal static ExtendedBrowserObj b(ExtendedOptions options)
+	internal static ExtendedBrowserObj GetExtendedBrowser(ExtendedOptions options)
 	{
 		HttpContext context = HttpContext.Current;
 		if (context == null || context.Request == null)

@@ -121,7 +121,7 @@ internal class DiagnosticLog
                 return;
             }
 
-            registryKey.SetValue(RuleEngineResult.f("", 19), PathHelper.c(runtimeDirectory) + RuleEngineResult.f("", 19));
+            registryKey.SetValue(RuleEngineResult.f("", 19), PathHelper.NormalizeFolder(runtimeDirectory) + RuleEngineResult.f("", 19));
         }
         catch
         {

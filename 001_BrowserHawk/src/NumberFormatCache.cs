@@ -101,13 +101,13 @@ internal partial class NumberFormatCache
 
         string sessionId = options.SessionID;
         if ((sessionId == null) && (options.SessionIDCookieName != null))
-            sessionId = PathHelper.b(request, options.SessionIDCookieName);
+            sessionId = PathHelper.GetCookieValue(request, options.SessionIDCookieName);
         if (sessionId != null)
             o.Append(before + UrlEncodeValue(sessionId));
 
         string userId = options.UserID;
         if ((userId == null) && (options.UserIDCookieName != null))
-            userId = PathHelper.b(request, options.UserIDCookieName);
+            userId = PathHelper.GetCookieValue(request, options.UserIDCookieName);
         if (userId != null)
             o.Append(before + UrlEncodeValue(userId));
 

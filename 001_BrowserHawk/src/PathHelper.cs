@@ -15,23 +15,21 @@ internal class PathHelper
 		return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
 	}
 
-	internal static string jk(string folder, string fileName)
+	internal static string CombinePath(string folder, string fileName)
 	{
 		return Path.Combine(folder, fileName);
 	}
 
 	/// <summary>The folder with a closing separator, ready to take a file name.</summary>
-	internal static string c(string folder)
+	internal static string NormalizeFolder(string folder)
 	{
 		if (folder.Length > 0 && !folder.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			return folder + Path.DirectorySeparatorChar;
 		return folder;
 	}
 
-	internal static string NormalizeFolder(string folder) { return c(folder); }
-
 	/// <summary>The value of the request's cookie, or null.</summary>
-	internal static string b(HttpRequest request, string name)
+	internal static string GetCookieValue(HttpRequest request, string name)
 	{
 		HttpCookie cookie = request.Cookies[name];
 		if (cookie == null)
@@ -40,9 +38,9 @@ internal class PathHelper
 	}
 
 	/// <summary>The MD5 hash (hex) of the request's cookie, or null.</summary>
-	internal static string jk(HttpRequest request, string name)
+	internal static string GetCookieHash(HttpRequest request, string name)
 	{
-		string value = b(request, name);
+		string value = GetCookieValue(request, name);
 		if (value == null)
 			return null;
 		StringBuilder hex = new StringBuilder();

@@ -8,9 +8,9 @@ using System.Text;
 
 internal class PltTemplateBuilder
 {
-    private static string headerTemplateKey;
-    private static string bodyTemplateKey;
-    private static string fallbackTemplateKey;
+    private static string headOpenKey;
+    private static string headCloseKey;
+    private static string bodyScriptKey;
     private static Regex unsafeCharacters;
 
     internal static string BuildPltHead(PLTOptions options)
@@ -34,11 +34,11 @@ internal class PltTemplateBuilder
 
         string sessionId = options.SessionID;
         if (sessionId == null && options.SessionIDCookieName != null)
-            sessionId = PathHelper.b(httpRequest, options.SessionIDCookieName);
+            sessionId = PathHelper.GetCookieValue(httpRequest, options.SessionIDCookieName);
 
         string userId = options.UserID;
         if (userId == null && options.UserIDCookieName != null)
-            userId = PathHelper.b(httpRequest, options.UserIDCookieName);
+            userId = PathHelper.GetCookieValue(httpRequest, options.UserIDCookieName);
 
         string cookieDomain = options.CookieDomainOverride;
         if (cookieDomain == null)
@@ -66,11 +66,11 @@ internal class PltTemplateBuilder
         if (targetUrl == null)
             throw new BrowserHawkException(RuleEngineResult.f("", 4));
 
-        string firstValue = PathHelper.jk(httpRequest, RuleEngineResult.f("", 4));
+        string firstValue = PathHelper.GetCookieHash(httpRequest, RuleEngineResult.f("", 4));
         if (firstValue == null)
             firstValue = "";
 
-        string secondValue = PathHelper.jk(httpRequest, RuleEngineResult.f("", 4));
+        string secondValue = PathHelper.GetCookieHash(httpRequest, RuleEngineResult.f("", 4));
         if (secondValue == null)
             secondValue = RuleEngineResult.f("", 4);
 
@@ -109,10 +109,10 @@ internal class PltTemplateBuilder
         result.Append(RuleEngineResult.f("", 4));
         result.Append(RuleEngineResult.f("", 4));
 
-        string header = StringLookup.Lookup(headerTemplateKey);
+        string header = StringLookup.Lookup(headOpenKey);
         header = header.Replace(RuleEngineResult.f("", 4), StripUnsafe(cookieDomain));
 
-        string body = StringLookup.Lookup(bodyTemplateKey);
+        string body = StringLookup.Lookup(headCloseKey);
         body = body.Replace(RuleEngineResult.f("", 4), StripUnsafe(firstValue));
         body = body.Replace(RuleEngineResult.f("", 4), StripUnsafe(secondValue));
         body = body.Replace(RuleEngineResult.f("", 4), EscapeScript(userId));
@@ -134,7 +134,7 @@ internal class PltTemplateBuilder
     {
         if (!IsSupportedBrowser(BrowserObj.GetBrowser()))
             return "";
-        return StringLookup.Lookup(fallbackTemplateKey);
+        return StringLookup.Lookup(bodyScriptKey);
     }
 
     internal static string BuildPltBodySupport(PLTOptions options)
@@ -146,7 +146,7 @@ internal class PltTemplateBuilder
         if (cookieDomainOverride == null)
             cookieDomainOverride = "";
 
-        string str = StringLookup.Lookup(headerTemplateKey);
+        string str = StringLookup.Lookup(headOpenKey);
         str = str.Replace(RuleEngineResult.f("", 14), StripUnsafe(cookieDomainOverride));
         StringBuilder stringBuilder = new StringBuilder();
         stringBuilder.Append(RuleEngineResult.f("", 14));
@@ -197,9 +197,9 @@ internal class PltTemplateBuilder
 
     static PltTemplateBuilder()
     {
-        headerTemplateKey = RuleEngineResult.f("", 15);
-        bodyTemplateKey = RuleEngineResult.f("", 15);
-        fallbackTemplateKey = RuleEngineResult.f("", 15);
+        headOpenKey = RuleEngineResult.f("", 15);
+        headCloseKey = RuleEngineResult.f("", 15);
+        bodyScriptKey = RuleEngineResult.f("", 15);
         unsafeCharacters = new Regex(RuleEngineResult.f("", 15));
     }
 }

@@ -28,7 +28,7 @@ internal class RegistryScanner : TypedTable
         key.Close();
         throw new IOException(RuleEngineResult.f("", 7) + this.registryPath);
       }
-      str2 = PathHelper.c(valueCs.ToString());
+      str2 = PathHelper.NormalizeFolder(valueCs.ToString());
       this[(object) RuleEngineResult.f("", 7)] = (object) str2;
     }
     finally

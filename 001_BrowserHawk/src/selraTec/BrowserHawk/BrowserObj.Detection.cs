@@ -51,7 +51,7 @@ namespace selraTec.BrowserHawk
 
                 try
                 {
-                    c = new ConfigFile(PathHelper.jk(configDir, SettingsFileName), ConfigFile.ParseMode.Default);
+                    c = new ConfigFile(PathHelper.CombinePath(configDir, SettingsFileName), ConfigFile.ParseMode.Default);
 
                     // remember the directory the database was found in
                     c["DBPath"] = configDir;
@@ -205,7 +205,7 @@ namespace selraTec.BrowserHawk
 
                 ApplyExtendedOptions(options);
 
-                return ArrayUtil.b(options);
+                return ArrayUtil.GetExtendedBrowser(options);
             }
             finally
             {

@@ -1025,16 +1025,16 @@ namespace selraTec.BrowserHawk
                 else 
                 {
                     StringBuilder builder = new StringBuilder();
-                    int num3 = 0;
-                    while (num3 < (this.FontListValue.Length - 1))
+                    int i = 0;
+                    while (i < (this.FontListValue.Length - 1))
                     {
-                        builder.Append(this.FontListValue[num3]);
+                        builder.Append(this.FontListValue[i]);
                         builder.Append(',');
-                        num3++;
+                        i++;
                     }
-                    if (num3 < this.FontListValue.Length)
+                    if (i < this.FontListValue.Length)
                     {
-                        builder.Append(this.FontListValue[num3]);
+                        builder.Append(this.FontListValue[i]);
                     }
                     return builder.ToString();
                 }
@@ -1109,10 +1109,10 @@ namespace selraTec.BrowserHawk
 			{
 				return null;
 			}
-			object obj2 = session[token];
-			if (obj2 is ExtendedBrowserObj)
+			object cached = session[token];
+			if (cached is ExtendedBrowserObj)
 			{
-				return (ExtendedBrowserObj)obj2;
+				return (ExtendedBrowserObj)cached;
 			}
 			else
 			{
@@ -1750,19 +1750,19 @@ namespace selraTec.BrowserHawk
 		{
 			selraTec.BrowserHawk.BrowserObj.RequireFullLicense();
 			StringBuilder sb=new StringBuilder(4096);
-			selraTec.BrowserHawk.BrowserObj.AppendXmlHeader(sb, Browser, props);
+			BrowserObj.AppendXmlHeader(sb, Browser, props);
 			this.WriteXmlProperties(sb);
-			selraTec.BrowserHawk.BrowserObj.AppendXmlFooter(sb);
+			BrowserObj.AppendXmlFooter(sb);
 			return sb.ToString();
 		}
 
-		private void AppendEmptyXml(System.Text.StringBuilder output)
+		private void AppendEmptyXml(StringBuilder output)
 		{
 			output.Append(RuleEngineResult.f("",8));
 			output.Append(RuleEngineResult.f("",8));
 		}
 
-		internal void WriteXmlProperties(System.Text.StringBuilder output)
+		internal void WriteXmlProperties(StringBuilder output)
 		{
 			if (this == UNSUPPORTED)
 			{
@@ -1781,8 +1781,8 @@ namespace selraTec.BrowserHawk
 						if (!FlagSet.IsListed(key.ToLower()) && !key.Equals(RuleEngineResult.f("",8)))
 							continue;
 
-						string value = selraTec.BrowserHawk.BrowserObj.EscapeObject(this[key]);
-						string translated = selraTec.BrowserHawk.BrowserObj.EscapeObject(Translate(key));
+						string value = BrowserObj.EscapeObject(this[key]);
+						string translated = BrowserObj.EscapeObject(Translate(key));
 						bool differs = !(value.ToLower()).Equals(translated.ToLower());
 						if (RuleEngineResult.f("",8).Equals(value))
 							value=RuleEngineResult.f("",8);
@@ -1834,22 +1834,22 @@ namespace selraTec.BrowserHawk
 		{
 			selraTec.BrowserHawk.BrowserObj.RequireExtendedLicense();
 			StringBuilder sb=new StringBuilder(4096);
-			selraTec.BrowserHawk.BrowserObj.AppendJsonHeader(sb, Browser, props);
+			BrowserObj.AppendJsonHeader(sb, Browser, props);
 			this.WriteJsonProperties(sb);
-			selraTec.BrowserHawk.BrowserObj.AppendJsonFooter(sb);
+			BrowserObj.AppendJsonFooter(sb);
 			return sb.ToString();
 		}
 
 		/// <summary>
 		/// Write an empty array to the output
 		/// </summary>
-		private void AppendEmptyJson(System.Text.StringBuilder output)
+		private void AppendEmptyJson(StringBuilder output)
 		{
 			output.Append(RuleEngineResult.f("",2));
 			output.Append(RuleEngineResult.f("",2));
 		}
 
-		internal void WriteJsonProperties(System.Text.StringBuilder output)
+		internal void WriteJsonProperties(StringBuilder output)
 		{
 			if (this == UNSUPPORTED)
 			{
@@ -1879,9 +1879,9 @@ namespace selraTec.BrowserHawk
 
 						object value = this[key];
 						output.Append(RuleEngineResult.f("",17));
-						output.Append(selraTec.BrowserHawk.BrowserObj.EscapeJson(key));
+						output.Append(BrowserObj.EscapeJson(key));
 						output.Append(RuleEngineResult.f("",17));
-						output.Append(selraTec.BrowserHawk.BrowserObj.ToJsonValue(value));
+						output.Append(BrowserObj.ToJsonValue(value));
 						appended = true;
 					}
 				} 
@@ -1906,7 +1906,7 @@ namespace selraTec.BrowserHawk
 		{
 			if (this == UNSUPPORTED)
 				return RuleEngineResult.f("",15);
-			System.Text.StringBuilder res = new System.Text.StringBuilder();
+			StringBuilder res = new StringBuilder();
 			foreach (String key in this)
 			{
 				if (!FlagSet.IsListed(key.ToLower()) && !key.Equals(RuleEngineResult.f("",15)))

@@ -49,7 +49,7 @@ namespace selraTec.BrowserHawk
             }
 
             browser = BrowserObj.GetBrowser();
-            if (!useGeckoFix(browser)) return "";
+            if (!IsSupportedBrowser(browser)) return "";
 
             String strUserID;
             String strSessionID;
@@ -67,14 +67,14 @@ namespace selraTec.BrowserHawk
             strSessionID = pltOptions.SessionID;
             if (strSessionID == null && pltOptions.SessionIDCookieName != null)
             {
-                strSessionID = PathHelper.b(req, pltOptions.SessionIDCookieName);
+                strSessionID = PathHelper.GetCookieValue(req, pltOptions.SessionIDCookieName);
             }
 
             // resolve userID either from supplied pltOptions or from HTTP request passed cookie
             strUserID = pltOptions.UserID;
             if (strUserID == null && pltOptions.UserIDCookieName != null)
             {
-                strUserID = PathHelper.b(req, pltOptions.UserIDCookieName);
+                strUserID = PathHelper.GetCookieValue(req, pltOptions.UserIDCookieName);
             }
 
             if (pltOptions.CookieDomainOverride == null)
@@ -121,13 +121,13 @@ namespace selraTec.BrowserHawk
                 throw new BrowserHawkException("BRWS URL is NULL");
             }
 
-            strDomainHash = PathHelper.jk(req, "bhai_cookiedomain");
+            strDomainHash = PathHelper.GetCookieHash(req, "bhai_cookiedomain");
             if (null == strDomainHash)
             {
                 strDomainHash = "";
             }
 
-            strServerHash = PathHelper.jk(req, "bhai_serverid");
+            strServerHash = PathHelper.GetCookieHash(req, "bhai_serverid");
             if (null == strServerHash)
             {
                 strServerHash = "";
@@ -201,7 +201,7 @@ namespace selraTec.BrowserHawk
         public static String GenerateBody(PLTOptions pltOptions)
         {
             BrowserObj browser = BrowserObj.GetBrowser();
-            if (!useGeckoFix(browser)) return "";
+            if (!IsSupportedBrowser(browser)) return "";
 
             return StringLookup.Lookup(bodyScript);
         }
@@ -215,7 +215,7 @@ namespace selraTec.BrowserHawk
         public static String GenerateBodySupport(PLTOptions pltOptions)
         {
             BrowserObj browser = BrowserObj.GetBrowser();
-            if (!useGeckoFix(browser)) return "";
+            if (!IsSupportedBrowser(browser)) return "";
 
             String baseUrl = pltOptions.CookieDomainOverride;
             if (baseUrl == null)
@@ -232,26 +232,26 @@ namespace selraTec.BrowserHawk
             return support.ToString();
         }
 
-        private static bool useGeckoFix(BrowserObj entered)
+        private static bool IsSupportedBrowser(BrowserObj browser)
         {
             string gecko = "Gecko";
 
-            if (RuleEngineResult.f("", 17).Equals(entered.Browser) && entered.Majorver >= 6)
+            if (RuleEngineResult.f("", 17).Equals(browser.Browser) && browser.Majorver >= 6)
                 return true;
 
-            if (RuleEngineResult.f("", 17).Equals(entered.Browser))
+            if (RuleEngineResult.f("", 17).Equals(browser.Browser))
                 return true;
 
-            if (gecko.Equals(entered.Browser) && entered.Version >= 1)
+            if (gecko.Equals(browser.Browser) && browser.Version >= 1)
                 return true;
 
-            if (entered.Gecko && BrowserObj.CompareVersions(entered.GeckoBuildDate, gecko) >= 0)
+            if (browser.Gecko && BrowserObj.CompareVersions(browser.GeckoBuildDate, gecko) >= 0)
                 return true;
 
-            if (RuleEngineResult.f("", 17).Equals(entered.Browser) && entered.Version >= 4)
+            if (RuleEngineResult.f("", 17).Equals(browser.Browser) && browser.Version >= 4)
                 return true;
 
-            if (RuleEngineResult.f("", 17).Equals(entered.Browser) && entered.Version >= 5)
+            if (RuleEngineResult.f("", 17).Equals(browser.Browser) && browser.Version >= 5)
                 return true;
 
             return false;
@@ -266,12 +266,12 @@ namespace selraTec.BrowserHawk
         /// <returns>The encoded String.</returns>
         private static String encode(String str)
         {
-            return System.Web.HttpUtility.UrlEncode(str);
+            return HttpUtility.UrlEncode(str);
         }
 
         private static String stripJsChars(String str)
         {
-            while (str == null)
+            if (str == null)
             {
                 return "";
             }
@@ -282,7 +282,7 @@ namespace selraTec.BrowserHawk
 
         private static String escapeForJs(String str)
         {
-            while (str == null)
+            if (str == null)
             {
                 return "";
             }

@@ -3,18 +3,18 @@ namespace selraTec.BrowserHawk
 {
     public class PLTFiles
     {
-        private static Hashtable PLT;
+        private static Hashtable files;
         static PLTFiles()
         {
             int num9 = 18;
-            PLT = new Hashtable();
-            PLT[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
-            PLT[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
-            PLT[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
+            files = new Hashtable();
+            files[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
+            files[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
+            files[RuleEngineResult.f("", num9)] = RuleEngineResult.f("", num9);
         }
         public static string get(string name)
         {
-            return (string) PLT[name];
+            return (string) files[name];
         }
     }
 }
