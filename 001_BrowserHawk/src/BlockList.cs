@@ -6,7 +6,7 @@ internal class BlockList
 {
 	private ArrayList names = new ArrayList();
 
-	internal void a(string name)
+	internal void Add(string name)
 	{
 		if (!names.Contains(name))
 			names.Add(name);

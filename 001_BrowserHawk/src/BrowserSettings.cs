@@ -7,8 +7,8 @@ internal class BrowserSettings
 {
 	internal string a, b, c;
 	internal string d, e, f, g;
-	internal string h = RuleEngineResult.f("", 7);
-	internal string i;
+	internal string RedirectMode = RuleEngineResult.f("", 7);
+	internal string RedirectUrl;
 	internal string j = RuleEngineResult.f("", 7);
 	internal ExtendedOptions hv = new ExtendedOptions();
 }

@@ -1,24 +1,24 @@
 // Collection helpers of the rule engine (missing from the first commit; written from their callers):
 // a collection copied into an array of the template's element type, and the test that one list holds
-// all items of another. ByteTransform.CollectionUtil and ic_copyToArray are the same helper.
+// all items of another.
 using System;
 using System.Collections;
 
 internal class CollectionUtil
 {
-	internal static object a(ICollection items, Array template)
+	internal static object ToArray(ICollection items, Array template)
 	{
 		Array result = Array.CreateInstance(template.GetType().GetElementType(), items.Count);
 		items.CopyTo(result, 0);
 		return result;
 	}
 
-	internal static object a(ICollection flags)
+	internal static object ToBoolArray(ICollection flags)
 	{
-		return a(flags, new bool[0]);
+		return ToArray(flags, new bool[0]);
 	}
 
-	internal static bool a(ArrayList items, ArrayList wanted)
+	internal static bool ContainsAll(ArrayList items, ArrayList wanted)
 	{
 		foreach (object item in wanted)
 		{
@@ -26,11 +26,6 @@ internal class CollectionUtil
 				return false;
 		}
 		return true;
-	}
-
-	internal static object ic_copyToArray(IList items, string[] template)
-	{
-		return a(items, template);
 	}
 }
 
@@ -41,9 +36,5 @@ internal class ByteTransform
 	internal static byte[] a(byte[] data)
 	{
 		return data;
-	}
-
-	internal class CollectionUtil : global::CollectionUtil
-	{
 	}
 }

@@ -15,15 +15,14 @@ internal class ConditionSet {
         this.Flags = flags;
     }
 
-    internal string ia { get { return this.Key; } }
 
     internal void AddCondition (string condition, bool isPattern) {
         ArrayList values = new ArrayList(this.Values);
         values.Add(condition);
-        this.Values = (string[])CollectionUtil.a(values, new string[0]);
+        this.Values = (string[])CollectionUtil.ToArray(values, new string[0]);
         ArrayList flags = new ArrayList(this.Flags);
         flags.Add(isPattern);
-        this.Flags = (bool[])CollectionUtil.a(flags);
+        this.Flags = (bool[])CollectionUtil.ToBoolArray(flags);
     }
 
     private bool MatchesValue (string condition, object value) {
@@ -66,7 +65,7 @@ internal class ConditionSet {
                 || this.Key.ToUpper().Equals("".ToUpper())) {
                 string[] actual = text.ToLower().Split(new char[] { ',' });
                 string[] expected = condition.ToLower().Split(new char[] { ',' });
-                if (!CollectionUtil.a(new ArrayList(actual), new ArrayList(expected))) {
+                if (!CollectionUtil.ContainsAll(new ArrayList(actual), new ArrayList(expected))) {
                     return false;
                 }
                 return !negate;

@@ -21,8 +21,6 @@ internal class ConfigElement
     }
 #pragma warning restore 169
 
-    internal ConditionSet[] ig { get { return this.Conditions; } }
-    internal static string[] sj(string pattern) { return SplitValues(pattern); }
 
     public ExtendedTestResult Evaluate(BrowserObj browser, ExtendedBrowserObj extendedBrowser)
     {
@@ -91,7 +89,7 @@ internal class ConfigElement
 					val = val.Substring(1, val.Length-2);
 			arrayList.Add(StripDelimiters(val));
 		}
-		return (string[]) (CollectionUtil.ic_copyToArray(arrayList, new string[0]));
+		return (string[]) CollectionUtil.ToArray(arrayList, new string[0]);
 	}
 }
 
@@ -108,7 +106,6 @@ internal class ValueResolver
         this.urlEncode = urlEncode;
     }
 
-    internal string a(string pattern) { return this.ReplaceTokens(pattern); }
 
 	internal readonly static Regex TokenRegex = new Regex(@"\[([A-Za-z0-9_#]+|(?:.*?(?<!\[([A-Za-z0-9_#]+|(?:.*?(?<!\{).)*\))\])))\]");
     
@@ -170,8 +167,6 @@ internal class ConfigNode
 		this.Rules = rules;
 	}
 
-	internal ConfigElement[] im { get { return this.Rules; } }
-	internal RuleResult a(BrowserObj browser, ExtendedBrowserObj extendedBrowser) { return this.Evaluate(browser, extendedBrowser); }
 
 	public RuleResult Evaluate(BrowserObj browser, ExtendedBrowserObj extendedBrowser)
 	{

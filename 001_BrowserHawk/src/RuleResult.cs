@@ -3,39 +3,38 @@
 // a plain text (the message) or an encoded one (the redirect URL); the rule adds its name and description.
 internal class ExtendedTestResult
 {
-	internal string a;
-	internal string b;
+	internal string type;
+	internal string message;
 	internal string Redirect;
 
 	internal ExtendedTestResult(string testName, string plainResult, string encodedResult)
 	{
-		a = testName;
-		b = plainResult;
+		type = testName;
+		message = plainResult;
 		Redirect = encodedResult;
 	}
 
-	internal string Type { get { return a; } }
-	internal string Message { get { return b; } }
+	internal string Type { get { return type; } }
+	internal string Message { get { return message; } }
 }
 
 internal class RuleResult : ExtendedTestResult
 {
-	internal string ir;
-	internal string iq;
+	internal string id;
+	internal string name;
 
 	internal RuleResult(string id, string name, ExtendedTestResult testResult)
-		: this(id, name, testResult.a, testResult.b, testResult.Redirect)
+		: this(id, name, testResult.Type, testResult.Message, testResult.Redirect)
 	{
 	}
 
 	internal RuleResult(string id, string name, string testName, string plainResult, string encodedResult)
 		: base(testName, plainResult, encodedResult)
 	{
-		ir = id;
-		iq = name;
+		this.id = id;
+		this.name = name;
 	}
 
-	internal string Id { get { return ir; } }
-	internal string Name { get { return iq; } }
-	internal string io { get { return Redirect; } }
+	internal string Id { get { return id; } }
+	internal string Name { get { return name; } }
 }

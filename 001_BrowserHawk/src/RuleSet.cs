@@ -27,12 +27,12 @@ internal class RuleSet
 		for (int i = 0; i < this.Rules.Length; i++)
 		{
 			ConfigNode node = this.Rules[i];
-			results.Add(node.a(browser, extended));
+			results.Add(node.Evaluate(browser, extended));
 		}
-		return (RuleResult[])CollectionUtil.a((ICollection)results, new RuleResult[0]);
+		return (RuleResult[])CollectionUtil.ToArray(results, new RuleResult[0]);
 	}
 
-	internal string FormatResults(RuleResult[] results, BrowserObj browser, ExtendedBrowserObj extended)
+	internal string SelectRedirect(RuleResult[] results, BrowserObj browser, ExtendedBrowserObj extended)
 	{
 		for (int i = 0; i < results.Length; i++)
 		{
@@ -42,21 +42,21 @@ internal class RuleSet
 				return result.Redirect;
 			}
 		}
-		string mode = this.Config.h;
-		string target = this.Config.i;
+		string mode = this.Config.RedirectMode;
+		string target = this.Config.RedirectUrl;
 		if (target != null)
 		{
-			target = new ValueResolver(browser, extended, true).a(target);
+			target = new ValueResolver(browser, extended, true).ReplaceTokens(target);
 		}
-		if (mode.Equals(RuleEngineResult.f("", 11)) && FindElementNames(results).Length == 0)
+		if (mode.Equals(RuleEngineResult.f("", 11)) && FindFailIds(results).Length == 0)
 		{
 			return target;
 		}
-		if (mode.Equals(RuleEngineResult.f("", 11)) && FindElementNames(results).Length + FindElementTypes(results).Length == 0)
+		if (mode.Equals(RuleEngineResult.f("", 11)) && FindFailIds(results).Length + FindWarnIds(results).Length == 0)
 		{
 			return target;
 		}
-		if (mode.Equals(RuleEngineResult.f("", 11)) && FindElementNames(results).Length + FindElementTypes(results).Length + FindElementMessages(results).Length == 0)
+		if (mode.Equals(RuleEngineResult.f("", 11)) && FindFailIds(results).Length + FindWarnIds(results).Length + FindInfoIds(results).Length == 0)
 		{
 			return target;
 		}
@@ -84,7 +84,7 @@ internal class RuleSet
 		return "";
 	}
 
-	internal string BuildSummary(RuleResult[] results)
+	internal string BuildHtmlTable(RuleResult[] results)
 	{
 		bool hasEntries = false;
 		StringBuilder stringBuilder = new StringBuilder();
@@ -132,27 +132,27 @@ internal class RuleSet
 		return null;
 	}
 
-	internal static string[] FindElementIds(RuleResult[] results)
+	internal static string[] FindPassIds(RuleResult[] results)
 	{
 		return FilterByType(RuleEngineResult.f("", 9), results);
 	}
 
-	internal static string[] FindElementNames(RuleResult[] results)
+	internal static string[] FindFailIds(RuleResult[] results)
 	{
 		return FilterByType(RuleEngineResult.f("", 5), results);
 	}
 
-	internal static string[] FindElementTypes(RuleResult[] results)
+	internal static string[] FindWarnIds(RuleResult[] results)
 	{
 		return FilterByType(RuleEngineResult.f("", 8), results);
 	}
 
-	internal static string[] FindElementMessages(RuleResult[] results)
+	internal static string[] FindInfoIds(RuleResult[] results)
 	{
 		return FilterByType(RuleEngineResult.f("", 17), results);
 	}
 
-	internal static string[] FindElementRedirects(RuleResult[] results)
+	internal static string[] FindSuppressIds(RuleResult[] results)
 	{
 		return FilterByType(RuleEngineResult.f("", 1), results);
 	}
@@ -168,7 +168,7 @@ internal class RuleSet
 				ids.Add(result.Id);
 			}
 		}
-		return (string[])CollectionUtil.a((ICollection)ids, new string[0]);
+		return (string[])CollectionUtil.ToArray(ids, new string[0]);
 	}
 
 	private bool IsLegacyOS(string osName, string osVersion)
@@ -192,15 +192,15 @@ internal class RuleSet
 			for (int i = 0; i < this.Rules.Length; i++)
 			{
 				ConfigNode node = this.Rules[i];
-				for (int j = 0; j < node.im.Length; j++)
+				for (int j = 0; j < node.Rules.Length; j++)
 				{
-					ConfigElement element = node.im[j];
-					for (int k = 0; k < element.ig.Length; k++)
+					ConfigElement element = node.Rules[j];
+					for (int k = 0; k < element.Conditions.Length; k++)
 					{
-						string name = element.ig[k].ia;
+						string name = element.Conditions[k].Key;
 						if (RuleSet2.IsPrimary(name))
 						{
-							properties.a(name);
+							properties.Add(name);
 						}
 					}
 					string[] mentioned = element.PropertiesMentionedInStrings;
@@ -208,19 +208,19 @@ internal class RuleSet
 					{
 						if (RuleSet2.IsPrimary(mentioned[k]))
 						{
-							properties.a(mentioned[k]);
+							properties.Add(mentioned[k]);
 						}
 					}
 				}
 			}
-			if (this.Config.i != null)
+			if (this.Config.RedirectUrl != null)
 			{
-				string[] targetProperties = ConfigElement.sj(this.Config.i);
+				string[] targetProperties = ConfigElement.SplitValues(this.Config.RedirectUrl);
 				for (int i = 0; i < targetProperties.Length; i++)
 				{
 					if (RuleSet2.IsPrimary(targetProperties[i]))
 					{
-						properties.a(targetProperties[i]);
+						properties.Add(targetProperties[i]);
 					}
 				}
 			}
@@ -284,15 +284,15 @@ internal class RuleSet
 			for (int i = 0; i < this.Rules.Length; i++)
 			{
 				ConfigNode node = this.Rules[i];
-				for (int j = 0; j < node.im.Length; j++)
+				for (int j = 0; j < node.Rules.Length; j++)
 				{
-					ConfigElement element = node.im[j];
-					for (int k = 0; k < element.ig.Length; k++)
+					ConfigElement element = node.Rules[j];
+					for (int k = 0; k < element.Conditions.Length; k++)
 					{
-						string name = element.ig[k].ia;
+						string name = element.Conditions[k].Key;
 						if (RuleSet2.IsPrimary(name) || BrowserObj.HasProperty(name))
 						{
-							properties.a(name);
+							properties.Add(name);
 						}
 					}
 					string[] mentioned = element.PropertiesMentionedInStrings;
@@ -300,7 +300,7 @@ internal class RuleSet
 					{
 						if (RuleSet2.IsPrimary(mentioned[k]) || BrowserObj.HasProperty(mentioned[k]))
 						{
-							properties.a(mentioned[k]);
+							properties.Add(mentioned[k]);
 						}
 					}
 				}

@@ -128,8 +128,8 @@ internal class ServerConfigLoader
 		if(valueE != null) cw.e = valueE;
 		if(valueF != null) cw.f = valueF;
 		if(valueG != null) cw.g = valueG;
-		if(valueH != null) cw.h = valueH;
-		if(valueI != null) cw.i = valueI;
+		if(valueH != null) cw.RedirectMode = valueH;
+		if(valueI != null) cw.RedirectUrl = valueI;
 		if(bodyTag != null) cw.hv.BodyTag = bodyTag;
 		if(doctypeTag != null) cw.hv.DoctypeTag = doctypeTag;
 		if(pageMessage != null) cw.hv.PageMessage = pageMessage;
@@ -208,7 +208,7 @@ internal class ServerConfigLoader
 			throw new BrowserHawkException(RuleEngineResult.f("", 7) + valueH);
 		}
 
-		if(!cw.h.Equals(RuleEngineResult.f("", 7)) && valueI == null) {
+		if(!cw.RedirectMode.Equals(RuleEngineResult.f("", 7)) && valueI == null) {
 			throw new BrowserHawkException(RuleEngineResult.f("", 7));
 		}
 
@@ -351,13 +351,13 @@ internal class ServerConfigLoader
 				} else if (RuleEngineResult.f("", 7).Equals(name)) {
 					inner = val;
 				} else {
-					bool jsToEval = IsJavaScriptEval(child);
+					bool isPattern = IsPattern(child);
 					ConditionSet sleem = (ConditionSet)ht[name];
 					if(sleem == null) { //we haven't seen this one yet
-						ConditionSet newGuy = new ConditionSet(name, new String[] {val}, new bool[] {jsToEval});
+						ConditionSet newGuy = new ConditionSet(name, new String[] {val}, new bool[] {isPattern});
 						ht[name] = newGuy;
 					} else {
-						sleem.AddCondition(val, jsToEval);
+						sleem.AddCondition(val, isPattern);
 					}
 				}
 			}
@@ -367,12 +367,12 @@ internal class ServerConfigLoader
 			throw new BrowserHawkException(RuleEngineResult.f("", 7));
 		}
 
-		ConditionSet[] children = (ConditionSet[])ByteTransform.CollectionUtil.a(ht.Values, new ConditionSet[0]);
+		ConditionSet[] children = (ConditionSet[])CollectionUtil.ToArray(ht.Values, new ConditionSet[0]);
 
 		return new ConfigElement(tagname, children, container, inner);
 	}
 
-	private static bool IsJavaScriptEval(XmlNode n) {
+	private static bool IsPattern(XmlNode n) {
 		XmlAttributeCollection xmlac = n.Attributes;
 		if(xmlac == null)
 			return false;

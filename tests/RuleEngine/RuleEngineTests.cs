@@ -106,7 +106,7 @@ public class RuleEngineTests : IDisposable
 		// a premature rule writes a table row, which meets the hidden marker
 		Assert.Throws<ArgumentException>(() => engine.GetResult(browser, extended));
 		// with nothing failed, the settings' target is the redirect
-		RuleEngine none = new RuleEngine(new RuleSet(new BrowserSettings { i = Next }, new ConfigNode[0]));
+		RuleEngine none = new RuleEngine(new RuleSet(new BrowserSettings { RedirectUrl = Next }, new ConfigNode[0]));
 		Assert.Equal(Next, none.GetResult(browser, extended).Redirect);
 
 		BrowserHawkException bad = Assert.Throws<BrowserHawkException>(() => Engine(Rule("R4", "x", null, Pattern("screenRatio", "("))).GetDataSet(browser, extended));

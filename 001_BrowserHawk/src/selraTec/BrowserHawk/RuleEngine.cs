@@ -104,25 +104,25 @@ namespace selraTec.BrowserHawk
 		/// <returns>the results of the rules</returns>
 		public RuleEngineResult GetResult(BrowserObj info, ExtendedBrowserObj einfo)
 		{
-			RuleResult[] rs= ruleSet.EvaluateRules(info, einfo);
+			RuleResult[] results= ruleSet.EvaluateRules(info, einfo);
 
-			RuleEngineResult rearesult = new RuleEngineResult();
+			RuleEngineResult result = new RuleEngineResult();
 
-			rearesult.b(ruleSet.FormatResults(rs, info, einfo));
+			result.SetRedirect(ruleSet.SelectRedirect(results, info, einfo));
 
-			rearesult.a(ruleSet.BuildSummary(rs));
+			result.SetHtmlTable(ruleSet.BuildHtmlTable(results));
 
-			rearesult.a(RuleSet.FindElementIds(rs));
+			result.SetPassIds(RuleSet.FindPassIds(results));
 
-			rearesult.b(RuleSet.FindElementNames(rs));
+			result.SetFailIds(RuleSet.FindFailIds(results));
 
-			rearesult.c(RuleSet.FindElementTypes(rs));
+			result.SetWarnIds(RuleSet.FindWarnIds(results));
 
-			rearesult.d(RuleSet.FindElementMessages(rs));
+			result.SetInfoIds(RuleSet.FindInfoIds(results));
 
-			rearesult.e(RuleSet.FindElementRedirects(rs));
+			result.SetSuppressIds(RuleSet.FindSuppressIds(results));
 
-			return rearesult;
+			return result;
 		}
 
 		/// <summary>
@@ -155,11 +155,11 @@ namespace selraTec.BrowserHawk
 			foreach(RuleResult test in oa)
 			{
 				DataRow nrow= ot.NewRow();
-				nrow["rule_number"]= test.ir;
-				nrow["rule_result"]= ((ExtendedTestResult)test).a;
-				nrow["rule_name"]= test.iq;
-				nrow["rule_description"]= ((ExtendedTestResult)test).b;
-				nrow["resulting_property"]= test.io;
+				nrow["rule_number"]= test.Id;
+				nrow["rule_result"]= test.Type;
+				nrow["rule_name"]= test.Name;
+				nrow["rule_description"]= test.Message;
+				nrow["resulting_property"]= test.Redirect;
 				ot.Rows.Add(nrow);
 			}
 

@@ -36,12 +36,12 @@ namespace selraTec.BrowserHawk
 		public int InfoCount { get { return infoIds.Length; } }
 		public int SuppressCount { get { return suppressIds.Length; } }
 
-		internal void b(string value) { redirect = value; }
-		internal void a(string value) { htmlTable = value; }
-		internal void a(string[] value) { passIds = value; }
-		internal void b(string[] value) { failIds = value; }
-		internal void c(string[] value) { warnIds = value; }
-		internal void d(string[] value) { infoIds = value; }
-		internal void e(string[] value) { suppressIds = value; }
+		internal void SetRedirect(string value) { redirect = value; }
+		internal void SetHtmlTable(string value) { htmlTable = value; }
+		internal void SetPassIds(string[] value) { passIds = value; }
+		internal void SetFailIds(string[] value) { failIds = value; }
+		internal void SetWarnIds(string[] value) { warnIds = value; }
+		internal void SetInfoIds(string[] value) { infoIds = value; }
+		internal void SetSuppressIds(string[] value) { suppressIds = value; }
 	}
 }
