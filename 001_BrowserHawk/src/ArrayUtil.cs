@@ -1,4 +1,4 @@
-// The extended detection (missing from the first commit; written from its caller, BrowserObj.GetExtendedBrowser).
+// The extended detection.
 using System;
 using System.Collections;
 using System.Web;

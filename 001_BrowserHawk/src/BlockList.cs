@@ -1,5 +1,5 @@
-// The property names a rules file mentions, each once and in the order first named (missing from the
-// first commit; written from its caller, RuleSet.PropertiesToTest/PropertiesToLog).
+// The property names a rules file mentions, each once and in the order first named.
+// RuleSet.PropertiesToTest/PropertiesToLog fill it.
 using System.Collections;
 
 internal class BlockList

@@ -1,5 +1,4 @@
-// The settings part of a rules file (missing from the first commit; written from ServerConfigLoader,
-// which fills it, and RuleSet, which reads it). hv holds the extended options the rules file sets.
+// The settings part of a rules file. hv holds the extended options the rules file sets.
 // The defaults are the ones ParseSettings and PropertiesToTest compare against (hidden like theirs).
 using selraTec.BrowserHawk;
 

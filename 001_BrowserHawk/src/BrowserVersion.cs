@@ -1,5 +1,5 @@
-// The version that follows a token in a user-agent string (missing from the first commit; written from
-// its callers): Fullversion is the text, Version the parts at the two given indexes as "major.minor".
+// The version that follows a token in a user-agent string: Fullversion is the text, Version the parts at
+// the two given indexes as "major.minor".
 using System.Globalization;
 
 internal class BrowserVersion

@@ -1,4 +1,4 @@
-// Collection helpers of the rule engine (missing from the first commit; written from their callers):
+// Collection helpers of the rule engine:
 // a collection copied into an array of the template's element type, and the test that one list holds
 // all items of another.
 using System;
@@ -29,7 +29,7 @@ internal class CollectionUtil
 	}
 }
 
-// The transform a rules string passes before it is parsed. Like the string helpers (PLAN decision 1)
+// The transform a rules string passes before it is parsed. Like the string helpers
 // it hands back what it is given.
 internal class ByteTransform
 {

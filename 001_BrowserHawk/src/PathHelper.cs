@@ -1,4 +1,4 @@
-// Path and request-value helpers (missing from the first commit; written from their callers).
+// Path and request-value helpers.
 using System;
 using System.IO;
 using System.Security.Cryptography;

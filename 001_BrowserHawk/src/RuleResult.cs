@@ -1,5 +1,4 @@
-// The result of one test of a rule and of a whole rule (missing from the first commit; written from
-// their callers in Rule.cs, RuleSet.cs and RuleEngine.cs). A test gives its name (the result's type),
+// The result of one test of a rule and of a whole rule. A test gives its name (the result's type),
 // a plain text (the message) or an encoded one (the redirect URL); the rule adds its name and description.
 internal class ExtendedTestResult
 {

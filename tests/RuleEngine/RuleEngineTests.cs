@@ -6,7 +6,7 @@ using System.Web;
 using selraTec.BrowserHawk;
 using Xunit;
 
-// The rule engine (B7) and its log record (B8), begun behind the licence as LibraryTests sets it up.
+// The rule engine and its log record, begun behind the licence as LibraryTests sets it up.
 // The element names the loader expects are hidden (RuleEngineResult.f hands back ""), so loading refuses
 // every file and string; evaluation runs on a RuleSet built from its own classes, its tests named by the
 // same hidden names. Values reach the conditions through the client's JavaScript evaluations: the

@@ -1,5 +1,5 @@
-// Enumerators of the property names of BrowserObj and ExtendedBrowserObj (missing from the first
-// commit; written from their callers, which read each name back through the object's indexer).
+// Enumerators of the property names of BrowserObj and ExtendedBrowserObj; their callers read
+// each name back through the object's indexer.
 using System;
 using System.Collections;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// The exception the library throws for its own errors (missing from the first commit; written from its callers).
+// The exception the library throws for its own errors.
 using System;
 
 namespace selraTec.BrowserHawk

@@ -1,6 +1,6 @@
-// The cache of detections by user agent, and its statistics (missing from the first commit; written
-// from their callers). A capacity of 0 turns the cache off; entries live lifetimeMs, expired ones are
-// swept at most every intervalMs; the cache keeps and hands out clones.
+// The cache of detections by user agent, and its statistics. A capacity of 0 turns the cache off;
+// entries live lifetimeMs, expired ones are swept at most every intervalMs; the cache keeps and hands
+// out clones.
 using System;
 using System.Collections;
 

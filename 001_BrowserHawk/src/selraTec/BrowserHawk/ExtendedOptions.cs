@@ -1,4 +1,4 @@
-// The options of an extended detection (missing from the first commit; written from its callers):
+// The options of an extended detection:
 // which properties to test (a RuleSet2), where the result is kept in the Session, the page texts
 // and the check settings the rules file sets, and the JavaScript expressions the client evaluates.
 using System;

@@ -1,7 +1,7 @@
-// The properties a request fills, and their filling (missing from the first commit; written from their
-// callers). RequestTracker holds the names of the per-request properties (a comma-separated list);
-// ResultCollector fills them from the current request when a getter first asks for one, and completes
-// a fresh detection with the version that follows its entry's token when the entry gives none.
+// The properties a request fills, and their filling. RequestTracker holds the names of the per-request
+// properties (a comma-separated list); ResultCollector fills them from the current request when a getter
+// first asks for one, and completes a fresh detection with the version that follows its entry's token
+// when the entry gives none.
 using System;
 using System.Collections;
 using System.Web;

@@ -1,5 +1,5 @@
-// The result of a rule-engine run, and the helpers behind which the code hides its strings
-// (missing from the first commit; written from its callers). The helpers hand back the text they are given.
+// The result of a rule-engine run, and the helpers behind which the code hides its strings.
+// The helpers hand back the text they are given.
 namespace selraTec.BrowserHawk
 {
 	public class RuleEngineResult

@@ -1,6 +1,5 @@
-// The gate and the lock around every public entry of BrowserObj (missing from the first commit;
-// written from its callers). The gate runs BrowserObj.Initialize once, and again after a failure;
-// the lock is one re-entrant lock for the process.
+// The gate and the lock around every public entry of BrowserObj. The gate runs BrowserObj.Initialize
+// once, and again after a failure; the lock is one re-entrant lock for the process.
 using System.Threading;
 
 namespace selraTec.BrowserHawk

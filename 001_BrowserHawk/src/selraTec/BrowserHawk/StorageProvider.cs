@@ -1,6 +1,6 @@
-// The capabilities database and the detection from it (missing from the first commit; written from
-// their callers). The database is a text file: "Version = ..." and "Date = ..." first, then one
-// "[pattern]" line per entry, in match order, each followed by the "Property = value" lines it sets.
+// The capabilities database and the detection from it. The database is a text file: "Version = ..." and
+// "Date = ..." first, then one "[pattern]" line per entry, in match order, each followed by the
+// "Property = value" lines it sets.
 using System;
 using System.Collections;
 using System.IO;
