@@ -55,7 +55,7 @@ public class RuleEngineTests : IDisposable
 	}
 
 	[Fact]
-	public void B7_LoadingRefusesFileAndStringAtTheHiddenNames()
+	public void LoadingRefusesFileAndStringAtTheHiddenNames()
 	{
 		BrowserHawkException file = Assert.Throws<BrowserHawkException>(() => RuleEngine.GetFromFile("data/rules.xml"));
 		Assert.Contains("ParseDocument", file.Message);
@@ -64,7 +64,7 @@ public class RuleEngineTests : IDisposable
 	}
 
 	[Fact]
-	public void B7_EvaluatesARuleSetIntoResultDataSetAndOptions()
+	public void EvaluatesARuleSetIntoResultDataSetAndOptions()
 	{
 		RuleEngine engine = Matching();
 
@@ -128,7 +128,7 @@ public class RuleEngineTests : IDisposable
 	}
 
 	[Fact]
-	public void B8_LogsTheResultWithThePageUrl()
+	public void LogsTheResultWithThePageUrl()
 	{
 		RuleEngineResult result = Matching().GetResult(browser, extended);
 		HttpContext.Current = new HttpContext(new HttpRequest("page.aspx", "http://example.test/page.aspx", ""), new HttpResponse(TextWriter.Null));
