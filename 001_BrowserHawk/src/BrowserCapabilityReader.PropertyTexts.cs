@@ -3,7 +3,7 @@ using selraTec.BrowserHawk;
 
 internal partial class BrowserCapabilityReader
 {
-    public static string GetBrowserValue(string propertyName, ExtendedBrowserObj browser)
+    public static string DescribeProperty(string propertyName, ExtendedBrowserObj browser)
     {
         int key = 18;
 

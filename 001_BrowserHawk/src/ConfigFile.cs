@@ -2,16 +2,16 @@ internal class ConfigFile : TypedTable
 {
   private string filePath;
 
-  private ConfigFile.ParseMode parseMode;
+  private ParseMode parseMode;
 
-  internal ConfigFile(string path, ConfigFile.ParseMode mode)
+  internal ConfigFile(string path, ParseMode mode)
   {
     filePath = path;
     parseMode = mode;
     this.Load();
   }
 
-  internal string ResolveKey(string keys)
+  internal string FindUnusedKey(string keys)
   {
     string[] candidates;
     if (keys == null)
@@ -105,7 +105,7 @@ internal class ConfigFile : TypedTable
         throw new System.IO.IOException(string.Format("{0}={1}", key, value));
     }
     int countBefore = this.Count;
-    this[key] = (object) value;
+    this[key] = value;
     if (this.Count != countBefore + 1)
     {
         throw new System.IO.IOException(string.Format("{0}={1} ({2})", key, value, filePath));

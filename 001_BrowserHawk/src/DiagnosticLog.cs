@@ -101,9 +101,8 @@ internal class DiagnosticLog
             return;
         }
 
-        StreamWriter obj = logWriter;
-        string text = DateTime.Now.ToShortDateString().ToString() + RuleEngineResult.f("", 2) + DateTime.Now.ToLongTimeString().ToString() + RuleEngineResult.f("", 2);
-        obj.Write(text);
+        string text = DateTime.Now.ToShortDateString() + RuleEngineResult.f("", 2) + DateTime.Now.ToLongTimeString() + RuleEngineResult.f("", 2);
+        logWriter.Write(text);
         logWriter.WriteLine(message);
         logWriter.Flush();
     }

@@ -5,14 +5,14 @@ using selraTec.BrowserHawk;
 
 internal class ReflectionHelper
 {
-	internal static Hashtable FirstAccessorCache,SecondAccessorCache,FirstTypeCache,SecondTypeCache;
-    internal static Type FirstLookupType;
-    internal static Type SecondLookupType;
+	internal static Hashtable BrowserObjSetters,ExtendedBrowserObjSetters,BrowserObjSetterTypes,ExtendedBrowserObjSetterTypes;
+    internal static Type BrowserObjType;
+    internal static Type ExtendedBrowserObjType;
 
-	internal static Hashtable MapAccessorMethods(System.Type type)
+	internal static Hashtable MapAccessorMethods(Type type)
 	{
 		Hashtable map = new Hashtable();
-		MethodInfo[] methods = type.GetMethods(System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.DeclaredOnly);
+		MethodInfo[] methods = type.GetMethods(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance|BindingFlags.DeclaredOnly);
 		int index = 0;
 		while(index < methods.Length)
 		{
@@ -29,10 +29,10 @@ internal class ReflectionHelper
 		return map;
 		}
 
-	internal static Hashtable MapSingleParameterTypes(System.Type type)
+	internal static Hashtable MapSingleParameterTypes(Type type)
 	{
 		Hashtable map = new Hashtable();
-		MethodInfo[] methods = type.GetMethods(System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance|System.Reflection.BindingFlags.DeclaredOnly);
+		MethodInfo[] methods = type.GetMethods(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance|BindingFlags.DeclaredOnly);
 		int index = 0;
 		while(index < methods.Length)
 		{
@@ -55,24 +55,24 @@ internal class ReflectionHelper
 		return map;
 		}
 
-    public static MethodInfo FindAccessorMethod(System.Type type, string name)
+    public static MethodInfo FindAccessorMethod(Type type, string name)
     {
         try
         {
-            if (type == FirstLookupType)
+            if (type == BrowserObjType)
             {
-                if (FirstAccessorCache == null)
-                    FirstAccessorCache = MapAccessorMethods(FirstLookupType);
-                return (MethodInfo)FirstAccessorCache[name.ToLower()];
+                if (BrowserObjSetters == null)
+                    BrowserObjSetters = MapAccessorMethods(BrowserObjType);
+                return (MethodInfo)BrowserObjSetters[name.ToLower()];
             }
-            else if (type == SecondLookupType)
+            else if (type == ExtendedBrowserObjType)
             {
-                if (SecondAccessorCache == null)
-                    SecondAccessorCache = MapAccessorMethods(SecondLookupType);
-                return (MethodInfo)SecondAccessorCache[name.ToLower()];
+                if (ExtendedBrowserObjSetters == null)
+                    ExtendedBrowserObjSetters = MapAccessorMethods(ExtendedBrowserObjType);
+                return (MethodInfo)ExtendedBrowserObjSetters[name.ToLower()];
             }
         }
-        catch (System.Exception exception)
+        catch (Exception exception)
         {
             throw new AccessorException("Unable to locate method set for " + type.FullName +
                     "\t" + exception.Message);
@@ -80,24 +80,24 @@ internal class ReflectionHelper
         return null;
     }
 
-    public static System.Type FindParameterType(System.Type type, string name)
+    public static Type FindParameterType(Type type, string name)
     {
         try
         {
-            if (type == FirstLookupType)
+            if (type == BrowserObjType)
             {
-                if (FirstTypeCache == null)
-                    FirstTypeCache = MapSingleParameterTypes(FirstLookupType);
-                return (Type)FirstTypeCache[name.ToLower()];
+                if (BrowserObjSetterTypes == null)
+                    BrowserObjSetterTypes = MapSingleParameterTypes(BrowserObjType);
+                return (Type)BrowserObjSetterTypes[name.ToLower()];
             }
-            else if (type == SecondLookupType)
+            else if (type == ExtendedBrowserObjType)
             {
-                if (SecondTypeCache == null)
-                    SecondTypeCache = MapSingleParameterTypes(SecondLookupType);
-                return (Type)SecondTypeCache[name.ToLower()];
+                if (ExtendedBrowserObjSetterTypes == null)
+                    ExtendedBrowserObjSetterTypes = MapSingleParameterTypes(ExtendedBrowserObjType);
+                return (Type)ExtendedBrowserObjSetterTypes[name.ToLower()];
             }
         }
-        catch (System.Exception exception)
+        catch (Exception exception)
         {
             throw new AccessorException("Unable to locate method set for " + type.FullName +
                     "\t" + exception.Message);
@@ -105,7 +105,7 @@ internal class ReflectionHelper
         return null;
     }
 	
-	public static object[] ParseToArgumentArray(string text, System.Type targetType)
+	public static object[] ParseToArgumentArray(string text, Type targetType)
 	{
 		object value;
         if (targetType == typeof(string))
@@ -134,10 +134,10 @@ internal class ReflectionHelper
 
 	public static void SetMemberFromText(object target, string name, string text)
     {
-        Type ty = FindParameterType(target.GetType(),name);
-        if (ty == null)
+        Type parameterType = FindParameterType(target.GetType(),name);
+        if (parameterType == null)
             return;
-        SetMemberConverted(target,name,text,ty);
+        SetMemberConverted(target,name,text,parameterType);
         }
 
 	public static void SetMemberConverted(object target, string name, string text, Type targetType)
@@ -154,15 +154,15 @@ internal class ReflectionHelper
 		{
 			method.Invoke(target,arguments);
 			}
-		catch (System.UnauthorizedAccessException accessException)
+		catch (UnauthorizedAccessException accessException)
 		{
 			throw new AccessorException ("Unable to call method " + target.GetType().FullName + "." + name + ". " + accessException.Message);
 			}
-		catch (System.Reflection.TargetInvocationException invocationException)
+		catch (TargetInvocationException invocationException)
 		{
 			throw new AccessorException ("Unable to call method " + target.GetType().FullName + "." + name + ". " + invocationException.Message);
 			}
-		catch (System.Reflection.TargetParameterCountException countException)
+		catch (TargetParameterCountException countException)
 		{
 			string detail = "";
 			if (arguments == null)
@@ -179,7 +179,7 @@ internal class ReflectionHelper
 		
 	static ReflectionHelper()
 	{
-        FirstLookupType = System.Type.GetType("selraTec.BrowserHawk.BrowserObj");
-        SecondLookupType = System.Type.GetType("selraTec.BrowserHawk.ExtendedBrowserObj");
+        BrowserObjType = Type.GetType("selraTec.BrowserHawk.BrowserObj");
+        ExtendedBrowserObjType = Type.GetType("selraTec.BrowserHawk.ExtendedBrowserObj");
 	}
 }

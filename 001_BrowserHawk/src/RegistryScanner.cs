@@ -10,10 +10,10 @@ internal class RegistryScanner : TypedTable
   : base()
   {
     this.registryPath = keyPath;
-    this.ReadEncryptedValue();
+    this.ReadConfigDir();
   }
 
-  internal void ReadEncryptedValue()
+  internal void ReadConfigDir()
   {
     Microsoft.Win32.RegistryKey key = (Microsoft.Win32.RegistryKey) null;
     string str2;
@@ -46,7 +46,7 @@ internal class RegistryScanner : TypedTable
     }
   }
 
-  internal void ValueConverter()
+  internal void ReadSettings()
   {
     object value = (object) null;
     string str1 = (string) null;

@@ -33,13 +33,13 @@ internal class ServerConfigLoader
 				XmlNode n = childNodes.Item(i);
 
 				//no whitespace, folks! Or comments!
-				if(Convert.ToInt16(n.NodeType) == Convert.ToInt16(XmlNodeType.Text) && n.InnerText.Trim().Equals("")) {
+				if(n.NodeType == XmlNodeType.Text && n.InnerText.Trim().Equals("")) {
 					continue;
 				}
-				if(Convert.ToInt16(n.NodeType) == Convert.ToInt16(XmlNodeType.Comment)) {
+				if(n.NodeType == XmlNodeType.Comment) {
 					continue;
 				}
-				if(Convert.ToInt16(n.NodeType) != Convert.ToInt16(XmlNodeType.Element)) { //only elements
+				if(n.NodeType != XmlNodeType.Element) { //only elements
 					throw new BrowserHawkException(RuleEngineResult.f("", 7) + n);
 				}
 
@@ -60,14 +60,14 @@ internal class ServerConfigLoader
 	}
 
 
-	private static string GetChildText(XmlElement element, string attributeName) {
-		XmlNodeList nodes = element.GetElementsByTagName(attributeName);
+	private static string GetChildText(XmlElement element, string tagName) {
+		XmlNodeList nodes = element.GetElementsByTagName(tagName);
                 int size = nodes.Count;
 		if(size == 0) {
 			return null;
 		}
 		if(size > 1) {
-			throw new BrowserHawkException(RuleEngineResult.f("", 15) + attributeName);
+			throw new BrowserHawkException(RuleEngineResult.f("", 15) + tagName);
 		}
 
 		return nodes.Item(0).InnerXml;
@@ -306,10 +306,10 @@ internal class ServerConfigLoader
 		int nlSize = nl.Count;
 		for(int i = 0; i < nlSize; i++) {
 			XmlNode child = nl.Item(i);
-			if(Convert.ToInt16(child.NodeType) == Convert.ToInt16(XmlNodeType.Text) && child.InnerText.Trim().Equals(""))
+			if(child.NodeType == XmlNodeType.Text && child.InnerText.Trim().Equals(""))
 	{
 				;
-			} else if (Convert.ToInt16(child.NodeType) == Convert.ToInt16(XmlNodeType.Comment)) {
+			} else if (child.NodeType == XmlNodeType.Comment) {
 				;
 			} else {
 				string childName = child.Name;
@@ -338,9 +338,9 @@ internal class ServerConfigLoader
 
 		for(int i = 0; i < nl.Count; i++) {
 			XmlNode child = nl.Item(i);
-			if(Convert.ToInt16(child.NodeType) == Convert.ToInt16(XmlNodeType.Text) && child.InnerText.Trim().Equals("")) {
+			if(child.NodeType == XmlNodeType.Text && child.InnerText.Trim().Equals("")) {
 				;
-			} else if(Convert.ToInt16(child.NodeType) == Convert.ToInt16(XmlNodeType.Comment)) {
+			} else if(child.NodeType == XmlNodeType.Comment) {
 				;
 			} else {
 				//it's an attribute

@@ -239,7 +239,7 @@ internal class UserAgentParser {
 					osVersion = osVersion.Replace('_', '.');
 					browser.SetOSName(RuleEngineResult.f("", key));
 					browser.SetOSVersion(osVersion);
-					string releaseName = ExtractDeviceName(osVersion);
+					string releaseName = GetOsReleaseName(osVersion);
 					if (releaseName == null)
 					{
 						browser.SetOSDetails(RuleEngineResult.f("", key));
@@ -467,7 +467,7 @@ internal class UserAgentParser {
 		browser.SetCORSSupport(corsSupport);
 	}
 
-	internal static string ExtractDeviceName(string version) {
+	internal static string GetOsReleaseName(string version) {
 		int key = 7;
 		if (version == null || version.Equals(""))
 		{

@@ -7,9 +7,9 @@ internal class WildcardMatcher
     {
     }
 
-    internal static bool CharsMatch(char first, char second, bool caseSensitive)
+    internal static bool CharsMatch(char patternChar, char textChar, bool caseSensitive)
     {
-        if (first == second || first == '?' || first == '#' && second >= '0' && second <= '9')
+        if (patternChar == textChar || patternChar == '?' || patternChar == '#' && textChar >= '0' && textChar <= '9')
         {
             return true;
         }
@@ -21,12 +21,12 @@ internal class WildcardMatcher
             }
             else
             {
-                return Char.ToLower(first) == Char.ToLower(second);
+                return Char.ToLower(patternChar) == Char.ToLower(textChar);
             }
         }
     }
 
-    internal static string RemainingPattern(char c, string pattern, bool caseSensitive)
+    internal static string MatchBracketSet(char c, string pattern, bool caseSensitive)
     {
         bool negated = false;
         bool matched = false;
@@ -146,7 +146,7 @@ internal class WildcardMatcher
         }
         else if (first == '[')
         {
-            return RemainingPattern(c, pattern.Substring(1), caseSensitive);
+            return MatchBracketSet(c, pattern.Substring(1), caseSensitive);
         }
         else if (c == first)
         {

@@ -58,7 +58,7 @@ namespace selraTec.BrowserHawk
                 }
                 catch (Exception)
                 {
-                    scanner.ValueConverter();
+                    scanner.ReadSettings();
                     c = scanner;
                 }
             }

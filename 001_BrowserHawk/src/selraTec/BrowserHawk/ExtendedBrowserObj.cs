@@ -411,7 +411,7 @@ namespace selraTec.BrowserHawk
 		public string Translate(string key)
 		{
 			#region Localisation
-			return BrowserCapabilityReader.GetBrowserValue(key, this);
+			return BrowserCapabilityReader.DescribeProperty(key, this);
 			#endregion
 		}
 
@@ -1185,7 +1185,7 @@ namespace selraTec.BrowserHawk
 					return osDetailsValue;
 				if (RuleEngineResult.f("", 8).Equals(OSNameValue))
 				{
-					string device = UserAgentParser.ExtractDeviceName(OSVersionValue);
+					string device = UserAgentParser.GetOsReleaseName(OSVersionValue);
 					if (device != null)
 						return RuleEngineResult.f("", 8) + device;
 				}
