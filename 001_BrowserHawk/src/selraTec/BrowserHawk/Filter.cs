@@ -6,85 +6,85 @@ using System.Text;
 
 namespace selraTec.BrowserHawk {
 internal sealed class Filter {
-	private int pb;
-	private string pc, b, c, d, e;
-	private Object[] pd;
+	private int priority;
+	private string property, condition, valueToSet, type, dataField;
+	private Object[] typedValueToSet;
 
 	public int Priority {
-		get { return pb; }
+		get { return priority; }
 	}
 
 	internal void SetPriority(int val) {
-		pb = val;
+		priority = val;
 	}
 
 	public string Property {
-		get { return pc; }
+		get { return property; }
 	}
 
 	internal void SetProperty(string val) {
-		pc = val;
+		property = val;
 	}
 
 	public string Condition {
-		get { return b; }
+		get { return condition; }
 	}
 
 	internal void SetCondition(string val) {
-		b = val;
+		condition = val;
 	}
 
 
 	public string ValueToSet {
-		get { return c; }
+		get { return valueToSet; }
 	}
 
 	internal void SetValueToSet(string val) {
-		c = val;
+		valueToSet = val;
 	}
 
 	public string Type {
-		get { return d; }
+		get { return type; }
 	}
 
 	internal void SetType(string val) {
-		d = val;
+		type = val;
 	}
 
 	public string DataField {
-		get { return e; }
+		get { return dataField; }
 	}
 
 	internal void SetDataField(string val) {
-		e= val;
+		dataField= val;
 	}	
 
 	public Object[] TypedValueToSet {
-		get { return pd; }
+		get { return typedValueToSet; }
 	}
 
 	internal void SetTypedValueToSet(Object[] val) {
-		pd = val;
+		typedValueToSet = val;
 	}
 
 	public string DescribeMethods() {
-		StringBuilder jd = new StringBuilder();
+		StringBuilder builder = new StringBuilder();
 		MethodInfo[] info = GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly); 
 		for(int i = 0; i < info.Length; i++) {
 			if(info[i].Name.StartsWith("get")) { 
-				jd.Append(info[i].Name + "\n"); 
+				builder.Append(info[i].Name + "\n"); 
 				try {
-					jd.Append(info[i].Invoke(this, null) + "\n");
+					builder.Append(info[i].Invoke(this, null) + "\n");
 				}
 				catch (Exception ex) {
 					DiagnosticLog.LogError(ex.Message);
 				}
 			}
 		}
-		if (pd != null && pd.Length != 0) {
-			jd.Append("\n" + pd[0].GetType());
+		if (typedValueToSet != null && typedValueToSet.Length != 0) {
+			builder.Append("\n" + typedValueToSet[0].GetType());
 		}
-		return jd.ToString();
+		return builder.ToString();
 	}
 }
 }
