@@ -22,14 +22,14 @@ internal partial class NumberFormatCache
     /// from.</param>
     /// <param name="options">The logging options that this method
     /// uses.</param>
-    /// <param name="receiptId">The receipt ID.</param>
-    /// <param name="applicationId">The application ID.</param>
-    /// <param name="version">BrowserHawk's version.</param>
-    /// <param name="displayText">The page displayed text.</param>
+    /// <param name="testName">The name of the test.</param>
+    /// <param name="account">The account.</param>
+    /// <param name="siteId">The site ID.</param>
+    /// <param name="ipAddress">The client's IP address.</param>
     /// <returns>A string containing all of the variant name/value
     /// pairs.</returns>
     public static string BuildReport(RuleEngineResult result, LogOptions options,
-        string receiptId, string applicationId, string version, string displayText)
+        string testName, string account, string siteId, string ipAddress)
     {
         StringBuilder o;
         HttpRequest request;
@@ -48,7 +48,7 @@ internal partial class NumberFormatCache
         string before = "";
 
         o = new StringBuilder();
-        o.Append(before + UrlEncodeValue(receiptId));
+        o.Append(before + UrlEncodeValue(testName));
         // Pass.
         o.Append(before + UrlEncodeValue(JoinValues(result.PassIds)));
         o.Append(before + UrlEncodeValue(JoinValues(result.FailIds)));
@@ -62,11 +62,11 @@ internal partial class NumberFormatCache
         o.Append(before + FormatInt(result.WarnCount));
         o.Append(before + FormatInt(result.InfoCount));
         o.Append(before + FormatInt(result.SuppressCount));
-        o.Append(before + UrlEncodeValue(applicationId));
+        o.Append(before + UrlEncodeValue(account));
         // Version
-        o.Append(before + UrlEncodeValue(version));
+        o.Append(before + UrlEncodeValue(siteId));
 
-        o.Append(before + UrlEncodeValue(displayText));
+        o.Append(before + UrlEncodeValue(ipAddress));
 
         string htmlTable = result.HtmlTable;
         if (htmlTable != null)

@@ -66,13 +66,13 @@ internal class PltTemplateBuilder
         if (targetUrl == null)
             throw new BrowserHawkException(RuleEngineResult.f("", 4));
 
-        string firstValue = PathHelper.GetCookieHash(httpRequest, RuleEngineResult.f("", 4));
-        if (firstValue == null)
-            firstValue = "";
+        string domainHash = PathHelper.GetCookieHash(httpRequest, RuleEngineResult.f("", 4));
+        if (domainHash == null)
+            domainHash = "";
 
-        string secondValue = PathHelper.GetCookieHash(httpRequest, RuleEngineResult.f("", 4));
-        if (secondValue == null)
-            secondValue = RuleEngineResult.f("", 4);
+        string serverHash = PathHelper.GetCookieHash(httpRequest, RuleEngineResult.f("", 4));
+        if (serverHash == null)
+            serverHash = RuleEngineResult.f("", 4);
 
         StringBuilder extras = new StringBuilder();
         if (options.ExtraInt1 != int.MinValue)
@@ -113,8 +113,8 @@ internal class PltTemplateBuilder
         header = header.Replace(RuleEngineResult.f("", 4), StripUnsafe(cookieDomain));
 
         string body = StringLookup.Lookup(headCloseKey);
-        body = body.Replace(RuleEngineResult.f("", 4), StripUnsafe(firstValue));
-        body = body.Replace(RuleEngineResult.f("", 4), StripUnsafe(secondValue));
+        body = body.Replace(RuleEngineResult.f("", 4), StripUnsafe(domainHash));
+        body = body.Replace(RuleEngineResult.f("", 4), StripUnsafe(serverHash));
         body = body.Replace(RuleEngineResult.f("", 4), EscapeScript(userId));
         body = body.Replace(RuleEngineResult.f("", 4), EscapeScript(sessionId));
         body = body.Replace(RuleEngineResult.f("", 4), EscapeScript(extras.ToString()));

@@ -11,7 +11,7 @@ namespace selraTec.BrowserHawk
 		// Generate a delimited string representing the most significant of the data gathered in this page visit
 		public static string Log(BrowserObj info, ExtendedBrowserObj einfo, RuleEngineResult ruleEngineResult, LogOptions logOptions, String testname, String account, String siteid)
 		{
-			string surl, effurl, effurlPath, entry, botValue, scheme, head, logUrl;
+			string surl, effurl, effurlPath, entry, report, scheme, head, logUrl;
 			if (ruleEngineResult == null)
 			{
 				throw new ArgumentException("7");
@@ -38,8 +38,8 @@ namespace selraTec.BrowserHawk
 
 			string ipaddr;
 			ipaddr = info.IPAddr;
-			botValue = NumberFormatCache.BuildReport(ruleEngineResult, logOptions, testname, account, siteid, ipaddr);
-			if (botValue.Equals(""))
+			report = NumberFormatCache.BuildReport(ruleEngineResult, logOptions, testname, account, siteid, ipaddr);
+			if (report.Equals(""))
 			{
 				return "";
 			}
@@ -80,7 +80,7 @@ namespace selraTec.BrowserHawk
 					"^" +
 					logUrl +
 					"^" +
-					botValue+
+					report+
 					"^" +
 					effurlPath;
 			return entry;

@@ -323,7 +323,7 @@ namespace selraTec.BrowserHawk
 			}
 			ArrayList group = (ArrayList)Groups[key];
 			if (group == null)
-				throw new ArgumentException(JoinCommaSeparated(name));
+				throw new ArgumentException(UnknownNameMessage(name));
 			foreach (object item in group)
 				items[item] = true;
 		}
@@ -339,7 +339,7 @@ namespace selraTec.BrowserHawk
 			}
 			ArrayList group = (ArrayList)Groups[key];
 			if (group == null)
-				throw new ArgumentException(JoinCommaSeparated(name));
+				throw new ArgumentException(UnknownNameMessage(name));
 			foreach (object item in group)
 				items.Remove(item);
 		}
@@ -347,7 +347,7 @@ namespace selraTec.BrowserHawk
 		/// <summary>
 		/// Error text for an unknown name, listing all known names.
 		/// </summary>
-		private static string JoinCommaSeparated(string name)
+		private static string UnknownNameMessage(string name)
 		{
 			StringBuilder sb = new StringBuilder(1024);
 			sb.Append("Unknown rule '");
